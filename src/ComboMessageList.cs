@@ -1,0 +1,6 @@
+using UnityEngine;
+ [CreateAssetMenu(fileName = "ComboMessageList", menuName = "Data/ComboMessageList", order = 1)]
+public class ComboMessageList : ScriptableObject
+{
+    public string[] comboMessage;
+}

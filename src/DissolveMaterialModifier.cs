@@ -1,0 +1,59 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class DissolveMaterialModifier : MonoBehaviour {
+
+    [SerializeField]
+    Renderer myRend;
+    /// <summary>
+    /// Seconds between steps. increaseAmount must be above zero or these loops never end.
+    /// </summary>
+    public float dissolutionRate = 0.05f;
+    public float increaseAmount = 0.05f;
+
+    //Dissolve
+    public void IncreaseDissolution()
+    {
+        StartCoroutine(_DissolveAtRate());
+    }
+
+    //Undissolve
+    public void DeccreaseDissolution()
+    {
+        StartCoroutine(_UndissolveAtRate());
+    }
+
+    public void ResetMaterialValues()
+    {
+        myRend.SetMaterialPropertyFloatValue("_Level", 0f);
+    }
+
+    IEnumerator _DissolveAtRate()
+    {
+        var tempVal = myRend.GetMaterialFloatValue("_Level");
+
+        // Steps up until the level reaches 1. The last step can pass it: 0.98 + 0.05 sets 1.03.
+        while (tempVal < 1f)
+        {
+            tempVal += increaseAmount;
+            myRend.SetMaterialPropertyFloatValue("_Level", tempVal);
+            yield return new WaitForSeconds(dissolutionRate);
+        }
+    }
+
+    IEnumerator _UndissolveAtRate()
+    {
+        var tempVal = myRend.GetMaterialFloatValue("_Level");
+
+        // Mirrors the dissolve loop down to 0. The last step can go below 0.
+        while (tempVal > 0f)
+        {
+            tempVal -= increaseAmount;
+            myRend.SetMaterialPropertyFloatValue("_Level", tempVal);
+            yield return new WaitForSeconds(dissolutionRate);
+        }
+    }
+
+
+}

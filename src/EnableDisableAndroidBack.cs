@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class EnableDisableAndroidBack : MonoBehaviour {
+
+    public GameObject androidBack = null;
+
+    /// <summary>
+    /// Shows or hides androidBack, which must be assigned before this is called.
+    /// </summary>
+    public void SetBoolAndroidBack (bool obj)
+    {
+        androidBack.SetActive(obj);
+    }
+
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using HutongGames.PlayMaker;
+
+namespace GarleLin
+{
+    public class NextFrameAction : FsmStateAction
+    {
+        private bool isNextFrame;
+
+        public override void OnEnter()
+        {
+
+        }
+
+        /// <summary>
+        /// The first update only sets the flag; the next one finishes, holding the state one extra
+        /// frame.
+        /// </summary>
+        public override void OnUpdate()
+        {
+            if (!isNextFrame) {
+                isNextFrame = true;
+            } else {
+                Finish();
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace GarleLin
+{
+    [RequireComponent(typeof(LayoutElement))]
+    public class PreferredWidthSetter : MonoBehaviour
+    {
+        public void SetPreferredWidth(int width)
+        {
+            GetComponent<LayoutElement>().preferredWidth = width;
+        }
+
+        public void ClearPreferredWidth()
+        {
+            // 0 stops the width from being preferred in layout.
+            GetComponent<LayoutElement>().preferredWidth = 0;
+        }
+    }
+}

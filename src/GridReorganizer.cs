@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Sizes the grid's RectTransform height to fit its children for the given cell size and column
+/// count.
+/// </summary>
+public class GridReorganizer : MonoBehaviour {
+	public GridLayoutGroup grid;
+	public float widthValue;
+	public float heightValue;
+	public float offset;
+	public int columnCount;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public void AdjustGrid(){
+		grid.cellSize = new Vector2 (widthValue, heightValue);
+		RectTransform t = grid.GetComponent<RectTransform> ();
+		// The row count is kept fractional, not rounded up: 10 children in 4 columns of height 100
+		// gives 250.
+		float sizeDelta = heightValue * (grid.transform.childCount/((float)columnCount));
+		// Spacing is added once per child minus one, not once per row gap.
+		sizeDelta += (grid.transform.childCount - 1) * grid.spacing.y + grid.padding.top + grid.padding.bottom + offset;
+		t.sizeDelta = new Vector2 (t.sizeDelta.x, sizeDelta);
+	}
+}

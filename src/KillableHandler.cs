@@ -1,0 +1,17 @@
+using DarkTonic.CoreGameKit;
+using UnityEngine;
+
+public class KillableHandler : MonoBehaviour
+{
+    public Killable myKillable;
+
+
+    /// <summary>
+    /// IsInvincible is called right after the flag is set.
+    /// </summary>
+    public void EnableInvincibility(bool enabled)
+    {
+        myKillable.isInvincible = enabled;
+        myKillable.IsInvincible();
+    }
+}

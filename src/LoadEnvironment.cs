@@ -1,0 +1,23 @@
+using NodeCanvas.Framework;
+using ParadoxNotion.Design;
+using UnityEngine;
+using com.ootii.Messages;
+
+public class LoadEnvironment : ActionTask
+{
+    public BBParameter<EnvironmentLoader> environmentLoader;
+
+    public EnvironmentLoader _environmentLoader {
+        get {return environmentLoader.value;}
+        set {environmentLoader.value = value;}
+    }
+	protected override void OnExecute()
+	{
+        // The int overload excludes the upper bound, so the index spans 0 to Count-1.
+        int rnumint = UnityEngine.Random.Range(0, _environmentLoader.environmentSets.Count);
+        _environmentLoader.LoadSet(rnumint);
+        // The chosen index is broadcast after a 5-second delay.
+        MessageDispatcher.SendMessageData("ENVIRONMENT_INDEX", rnumint, 5f);
+		EndAction();
+	}
+}

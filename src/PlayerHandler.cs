@@ -1,0 +1,33 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class PlayerHandler : MonoBehaviour {
+
+    public GameObject arm, player;
+
+	// Use this for initialization
+	void Start () {
+		// The branch is empty, so the position check has no effect.
+		if(player.transform.position.y >= 2){
+
+		}
+	}
+	
+    /// <summary>
+    /// Each tap starts its own timer, so an earlier tap's timer can hide the arm before a later
+    /// tap's 0.3 seconds are up.
+    /// </summary>
+    public void OnTapAttack(){
+        arm.SetActive(true);
+        StartCoroutine(EnableDisableWeapon());
+    }
+
+    /// <summary>
+    /// Keeps the weapon arm active for 0.3 seconds of scaled game time.
+    /// </summary>
+    public IEnumerator EnableDisableWeapon(){
+        yield return new WaitForSeconds(.3f);
+        arm.SetActive(false);
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RectSetZ : MonoBehaviour
+{
+    private void Start()
+    {
+    }
+    private void Update()
+    {
+    }
+}

@@ -1,0 +1,30 @@
+using NodeCanvas.Framework;
+using UnityEngine;
+using ParadoxNotion.Design;
+using System;
+
+public class TrackTime : ActionTask
+{
+    public BBParameter<float> totalGameTime;
+    public BBParameter<bool> ignoreLastRecordedTime;
+
+    /// <summary>
+    /// Static, so every TrackTime instance shares one timestamp.
+    /// </summary>
+    static DateTime lastRecordedTime;
+
+	protected override void OnExecute()
+	{
+        // Resetting first makes this call add about zero seconds, discarding the time since the
+        // previous call.
+        if(ignoreLastRecordedTime.value == true)
+        {
+            lastRecordedTime = UnbiasedTime.Instance.Now();
+        }
+        TimeSpan ts = UnbiasedTime.Instance.Now() - lastRecordedTime;
+        lastRecordedTime = UnbiasedTime.Instance.Now();
+        totalGameTime.value += (float)ts.TotalSeconds;
+
+		EndAction(true);
+	}
+}
