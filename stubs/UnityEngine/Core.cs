@@ -1,0 +1,201 @@
+// Stand-in for Unity's Time, Debug (to the console), PlayerPrefs (kept values, saved to a file under
+// Application.persistentDataPath on Save), Application, Screen, Input and Resources.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        static float clock, unscaledClock;
+        public static float timeScale { get; set; } = 1f;
+        public static float time { get { return clock; } }
+        public static float deltaTime { get; private set; }
+        public static float unscaledTime { get { return unscaledClock; } }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float realtimeSinceStartup { get { return unscaledClock; } }
+        public static float timeSinceLevelLoad { get { return clock; } }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedTime { get { return clock; } }
+        public static float smoothDeltaTime { get { return deltaTime; } }
+        public static int frameCount { get; private set; }
+
+        internal static void Advance(float dt)
+        {
+            unscaledDeltaTime = dt;
+            unscaledClock += dt;
+            deltaTime = dt * timeScale;
+            clock += deltaTime;
+            frameCount++;
+        }
+        internal static void ResetClock() { clock = unscaledClock = 0f; deltaTime = unscaledDeltaTime = 0f; timeScale = 1f; frameCount = 0; }
+    }
+
+    public static class Debug
+    {
+        /// <summary>Every line logged, for the host to read.</summary>
+        public static readonly List<string> Lines = new List<string>();
+        public static bool isDebugBuild { get { return true; } }
+        static void Write(string prefix, object message)
+        {
+            var line = prefix + (message ?? "Null");
+            Lines.Add(line);
+            Console.WriteLine(line);
+        }
+        public static void Log(object message) { Write("", message); }
+        public static void Log(object message, Object context) { Write("", message); }
+        public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
+        public static void LogWarning(object message) { Write("Warning: ", message); }
+        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
+        public static void LogWarningFormat(string format, params object[] args) { Write("Warning: ", string.Format(format, args)); }
+        public static void LogError(object message) { Write("Error: ", message); }
+        public static void LogError(object message, Object context) { Write("Error: ", message); }
+        public static void LogErrorFormat(string format, params object[] args) { Write("Error: ", string.Format(format, args)); }
+        public static void LogException(Exception e) { Write("Exception: ", e); }
+        public static void DrawLine(Vector3 a, Vector3 b) { }
+        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
+        public static void DrawRay(Vector3 a, Vector3 d) { }
+        public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
+        public static void Break() { }
+    }
+
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, JsonElement> loaded;
+        static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
+
+        static Dictionary<string, object> Values
+        {
+            get
+            {
+                if (loaded == null)
+                {
+                    loaded = new Dictionary<string, JsonElement>();
+                    if (File.Exists(FilePath))
+                    {
+                        loaded = JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(FilePath));
+                        foreach (var pair in loaded)
+                            values[pair.Key] = pair.Value.ValueKind == JsonValueKind.String ? pair.Value.GetString()
+                                : pair.Value.TryGetInt32(out var i) ? (object)i : (float)pair.Value.GetDouble();
+                    }
+                }
+                return values;
+            }
+        }
+
+        static T Get<T>(string key, T fallback) { return Values.TryGetValue(key, out var v) && v is T t ? t : fallback; }
+        public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
+        public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
+        public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
+        public static void SetInt(string key, int value) { Values[key] = value; }
+        public static void SetFloat(string key, float value) { Values[key] = value; }
+        public static void SetString(string key, string value) { Values[key] = value; }
+        public static bool HasKey(string key) { return Values.ContainsKey(key); }
+        public static void DeleteKey(string key) { Values.Remove(key); }
+        public static void DeleteAll() { loaded = loaded ?? new Dictionary<string, JsonElement>(); values.Clear(); }
+        public static void Save()
+        {
+            Directory.CreateDirectory(Application.persistentDataPath);
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
+        }
+    }
+
+    public enum RuntimePlatform { WindowsEditor, OSXEditor, LinuxEditor, Android, IPhonePlayer, LinuxPlayer }
+    public enum SystemLanguage { English, Unknown }
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
+    public static class Application
+    {
+        /// <summary>Where saved files go; the host may point it elsewhere.</summary>
+        public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "GameData");
+        public static string dataPath { get { return persistentDataPath; } }
+        public static string temporaryCachePath { get { return Path.GetTempPath(); } }
+        public static bool isPlaying { get { return true; } }
+        public static bool isEditor { get { return false; } }
+        public static bool isMobilePlatform { get { return false; } }
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static string version { get; set; } = "1.0";
+        public static string identifier { get; set; } = "com.game";
+        public static string productName { get; set; } = "Game";
+        public static int targetFrameRate { get; set; } = 30;
+        public static bool runInBackground { get; set; }
+        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.NotReachable;
+        /// <summary>Urls asked to open, for the host to read.</summary>
+        public static readonly List<string> OpenedUrls = new List<string>();
+        public static void OpenURL(string url) { OpenedUrls.Add(url); Debug.Log("OpenURL " + url); }
+        public static bool QuitRequested { get; private set; }
+        public static void Quit() { QuitRequested = true; }
+    }
+
+    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 1280;
+        public static int height { get; set; } = 720;
+        public static float dpi { get; set; } = 160f;
+        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
+        public static bool autorotateToPortrait { get; set; }
+        public static bool autorotateToPortraitUpsideDown { get; set; }
+        public static bool autorotateToLandscapeLeft { get; set; } = true;
+        public static bool autorotateToLandscapeRight { get; set; } = true;
+        public static int sleepTimeout { get; set; }
+    }
+
+    public enum KeyCode { None, Escape, Space, Return, Backspace, Tab, LeftArrow, RightArrow, UpArrow, DownArrow, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9, Mouse0, Mouse1 }
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public struct Touch { public Vector2 position; public TouchPhase phase; public int fingerId; public Vector2 deltaPosition; }
+
+    /// <summary>Input: no device here; the host presses keys for the frame it runs next.</summary>
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
+        static int pressedFrame = -1;
+        public static void Press(KeyCode key) { down.Add(key); held.Add(key); pressedFrame = Time.frameCount + 1; }
+        public static void Release(KeyCode key) { up.Add(key); held.Remove(key); pressedFrame = Time.frameCount + 1; }
+        static bool Now(HashSet<KeyCode> set, KeyCode k) { if (Time.frameCount > pressedFrame) { down.Clear(); up.Clear(); } return set.Contains(k); }
+        public static bool GetKeyDown(KeyCode key) { return Now(down, key); }
+        public static bool GetKeyUp(KeyCode key) { return Now(up, key); }
+        public static bool GetKey(KeyCode key) { return held.Contains(key); }
+        public static bool GetMouseButton(int button) { return false; }
+        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButtonUp(int button) { return false; }
+        public static float GetAxis(string axis) { return 0f; }
+        public static float GetAxisRaw(string axis) { return 0f; }
+        public static bool GetButtonDown(string button) { return false; }
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        public static int touchCount { get { return 0; } }
+        public static Touch GetTouch(int index) { return default(Touch); }
+        public static bool multiTouchEnabled { get; set; }
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; internal set; }
+        public float progress { get; internal set; }
+        public bool allowSceneActivation { get; set; } = true;
+        public int priority { get; set; }
+        public event Action<AsyncOperation> completed;
+        internal void Finish() { progress = 1f; isDone = true; completed?.Invoke(this); }
+    }
+    public class ResourceRequest : AsyncOperation { public Object asset { get; internal set; } }
+
+    public static class Resources
+    {
+        /// <summary>Assets under their Resources path, put there by the host.</summary>
+        public static readonly Dictionary<string, Object> Assets = new Dictionary<string, Object>();
+        public static T Load<T>(string path) where T : Object { return Assets.TryGetValue(path, out var o) ? o as T : null; }
+        public static Object Load(string path) { return Load<Object>(path); }
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            return Assets.Where(p => p.Key == path || p.Key.StartsWith(path.TrimEnd('/') + "/")).Select(p => p.Value).OfType<T>().ToArray();
+        }
+        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
+        public static void UnloadAsset(Object asset) { }
+    }
+}
