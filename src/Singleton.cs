@@ -1,17 +1,5 @@
-using UnityEngine;
-
 /// <summary>
-/// A component the scene holds once: Instance is that object, found when first asked for.
+/// The same scene-held single component as MonoSingleton, under the name PrizeManager uses.
 /// </summary>
-public class Singleton<T> : MonoBehaviour where T : Singleton<T> {
-    private static T instance;
-
-    public static T Instance {
-        get {
-            if (instance == null) {
-                instance = FindObjectOfType<T>();
-            }
-            return instance;
-        }
-    }
+public class Singleton<T> : MonoSingleton<T> where T : Singleton<T> {
 }
