@@ -31,8 +31,8 @@ public class StatsManager : MonoSingleton<StatsManager>
         PlayerData = IsPlayingAsTristan ? tristanData : maliaData;
         AllyData = IsPlayingAsTristan ? maliaData : tristanData;
         // Health is cast to int for the log only, so a value like 87.6 prints as 87.
-        Debug.LogFormat("{0} [lvl: {1}] [hp: {2}]", PlayerData.name, PlayerData.actorClass.currLevel, (int)PlayerData.actorClass.GetAttribute(LaLunaPlyGameKeys.health).Value);
-        Debug.LogFormat("{0} [lvl: {1}] [hp: {2}]", AllyData.name, AllyData.actorClass.currLevel, (int)AllyData.actorClass.GetAttribute(LaLunaPlyGameKeys.health).Value);
+        Debug.LogFormat("{0} [lvl: {1}] [hp: {2}]", PlayerData.name, PlayerData.actorClass.currLevel, (int)PlayerData.actorClass.GetAttribute(GalviRoPlyGameKeys.health).Value);
+        Debug.LogFormat("{0} [lvl: {1}] [hp: {2}]", AllyData.name, AllyData.actorClass.currLevel, (int)AllyData.actorClass.GetAttribute(GalviRoPlyGameKeys.health).Value);
         // Always returns true.
         return true;
     }

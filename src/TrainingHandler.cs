@@ -21,7 +21,7 @@ public class TrainingHandler : MonoBehaviour
     {
         // Any value other than the Tristan key picks Malia. SetTrainee must run before the other
         // calls, or currentDisplay is null.
-        currentDisplay = traineeType == GalviRoPlayerPrefKeys.TristanCharacter ? tristanDisplay : maliaDisplay;
+        currentDisplay = traineeType == LaLunaPlayerPrefKeys.TristanCharacter ? tristanDisplay : maliaDisplay;
     }
 
     public void RefreshCostText(bool b)
