@@ -11,7 +11,7 @@ public class UIController : MonoSingleton<UIController>
     [SerializeField, Inspector(group = "HUD")] private Image playerIcon;
     [SerializeField] private Sprite maliaIcon, tristanIcon;
 
-    [SerializeField, Inspector(group = "Results")] private ResultsHandler resultsHandler;
+    [SerializeField, Inspector(group = "Results")] private ResultData resultsHandler;
 
     [SerializeField, Inspector(group = "Progression")] private TextMeshProUGUI areaProgressTextContainer;
     [SerializeField] private DOTweenAnimation progressionArrow, progressionOverlay;
@@ -22,7 +22,7 @@ public class UIController : MonoSingleton<UIController>
     /// false selects the Malia icon and true selects the Tristan icon.
     /// </summary>
     public void SetPlayerIcon(bool isTristan) => playerIcon.sprite = (!isTristan) ? maliaIcon : tristanIcon;
-    public void UpdateResultsText() => resultsHandler.UpdateResults();
+    public void UpdateResultsText() => resultsHandler.UpdateResult();
     public void ShowAreaProgressText(int area) => ShowAreaProgressText(area, true);
     public void ShowAreaProgressText(int area, bool show)
     {
