@@ -1,5 +1,6 @@
 using System;
 using DarkTonic.CoreGameKit;
+using StatsLoading;
 using UnityEngine;
 
 public class StatsManager : MonoSingleton<StatsManager>

@@ -7,18 +7,33 @@ using UnityEngine;
 
 namespace BehaviorDesigner.Runtime
 {
-    /// <summary>Runs no tree: SendEvent is recorded in SentEvents for the host to read.</summary>
+    /// <summary>Runs no tree: SendEvent is recorded in SentEvents for the host to read. The tree's variables
+    /// are declared by the host (SetVariable) and shared with the tasks it binds to them.</summary>
     public class BehaviorTree : MonoBehaviour
     {
         public readonly List<string> SentEvents = new List<string>();
+        readonly Dictionary<string, SharedVariable> variables = new Dictionary<string, SharedVariable>();
         public void SendEvent(string name) { SentEvents.Add(name); }
+        public void SetVariable(string name, SharedVariable item) { variables[name] = item; }
+        public SharedVariable GetVariable(string name) { variables.TryGetValue(name, out var v); return v; }
+        public void SetVariableValue(string name, object value)
+        {
+            if (variables.TryGetValue(name, out var v)) v.SetValue(value);
+            else Debug.LogError("Unable to set variable " + name + ": it does not exist on the tree.");
+        }
     }
 
-    public abstract class SharedVariable { }
+    public abstract class SharedVariable
+    {
+        public abstract object GetValue();
+        public abstract void SetValue(object value);
+    }
 
     public abstract class SharedVariable<T> : SharedVariable
     {
         public T Value { get; set; }
+        public override object GetValue() { return Value; }
+        public override void SetValue(object value) { Value = (T)value; }
         public override string ToString() { return Value == null ? "null" : Value.ToString(); }
     }
 

@@ -8,6 +8,8 @@ namespace DarkTonic.CoreGameKit
     public class Killable : MonoBehaviour
     {
         public KillerInt maxHitPoints = new KillerInt(1);
+        /// <summary>Damage dealt to another Killable that enters this one's trigger.</summary>
+        public KillerInt atckPoints = new KillerInt(0);
         public KillableListener listener;
         [SerializeField] bool invincible;
         int hitPoints;
@@ -43,6 +45,12 @@ namespace DarkTonic.CoreGameKit
             hitPoints = maxHitPoints.Value;
             if (invincibleUntil >= 0f) { invincible = false; invincibleUntil = -1f; }
             if (listener) listener.Spawned(this);
+        }
+
+        void OnTriggerEnter2D(Collider2D other)
+        {
+            var target = other.GetComponent<Killable>();
+            if (target && target != this && atckPoints.Value > 0) target.TakeDamage(atckPoints.Value);
         }
 
         public void TakeDamage(int damagePoints)
