@@ -1,0 +1,60 @@
+// Stand-in for frame8's SRIA utilities the game names: the expand/collapse-on-click item part, the demo drawer
+// panel (its two toggles), and the namespaces the game's files open.
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace frame8.ScrollRectItemsAdapter.Util
+{
+    public class ExpandCollapseOnClick : MonoBehaviour
+    {
+        public interface ISizeChangesHandler
+        {
+            bool HandleSizeChangeRequest(RectTransform rt, float newSize);
+            void OnExpandedStateChanged(RectTransform rt, bool expanded);
+        }
+
+        public ISizeChangesHandler sizeChangesHandler;
+        public bool expanded;
+        public float nonExpandedSize;
+        public float expandFactor = 2f;
+
+        /// <summary>The item was clicked: asks for the other size and, if granted, flips expanded.</summary>
+        public void OnClicked()
+        {
+            if (sizeChangesHandler == null) return;
+            var rt = (RectTransform)transform;
+            float size = expanded ? nonExpandedSize : nonExpandedSize * expandFactor;
+            if (!sizeChangesHandler.HandleSizeChangeRequest(rt, size)) return;
+            expanded = !expanded;
+            sizeChangesHandler.OnExpandedStateChanged(rt, expanded);
+        }
+    }
+}
+
+namespace frame8.ScrollRectItemsAdapter.Util.Drawer
+{
+    public class DrawerCommandPanel : MonoBehaviour
+    {
+        public static DrawerCommandPanel Instance { get; private set; }
+        public Toggle freezeItemEndEdgeToggle, freezeContentEndEdgeToggle;
+        void Awake() { Instance = this; }
+    }
+}
+
+namespace frame8.Logic.Misc.Visual.UI.MyScrollRect
+{
+    /// <summary>Only this namespace is named by the game.</summary>
+    public class MyScrollRectView : ScrollRect { }
+}
+
+namespace frame8.Logic.Misc.Visual.UI.ScrollRectItemsAdapter.HandlingDragFromOutside
+{
+    /// <summary>Only this namespace is named by the game.</summary>
+    public class ScrollRectDragHandler : MonoBehaviour { }
+}
+
+namespace frame8.Logic.Misc.Other.Extensions
+{
+    /// <summary>Only this namespace is named by the game.</summary>
+    public static class UnityObjectExtensions { }
+}
