@@ -1,0 +1,62 @@
+// Stand-in for the Subscription SDK's settings asset: lets the game's scripts run here without the plug-in.
+// SubscriptionSettings.Instance loads data/subscription-settings.json (where the SDK reads its asset), again after
+// EngineHost.Reset; a test may change its fields. The APK url points at this machine.
+using System;
+using System.IO;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+using UnityEngine;
+
+namespace Subscription
+{
+    public enum SubscriptionAPKType { STANDARD, WOOT }
+
+    public class SubscriptionSettings : ScriptableObject
+    {
+        public bool IsEnabled;
+        public SubscriptionAPKType APK;
+        public string APKUrl;
+        public float ServerVersion;
+        public int FreeLevelLimit;
+        public string LeaderboardId;
+        /// <summary>The game's save-data class, which the profile manager exports and loads (its members carry the data).</summary>
+        public string SaveDataType;
+
+        static SubscriptionSettings instance;
+
+        public static SubscriptionSettings Instance
+        {
+            get
+            {
+                if (instance == null || Array.IndexOf(FindObjectsOfType<SubscriptionSettings>(), instance) < 0) instance = Load();
+                return instance;
+            }
+        }
+
+        public string GetAPKUrl() { return APKUrl; }
+
+        static SubscriptionSettings Load()
+        {
+            var path = DataFile("subscription-settings.json");
+            if (path == null)
+            {
+                Debug.LogWarning("SubscriptionSettings: data/subscription-settings.json not found; using empty settings.");
+                return CreateInstance<SubscriptionSettings>();
+            }
+            var options = new JsonSerializerOptions { IncludeFields = true, PropertyNameCaseInsensitive = true };
+            options.Converters.Add(new JsonStringEnumConverter());
+            return JsonSerializer.Deserialize<SubscriptionSettings>(File.ReadAllText(path), options);
+        }
+
+        /// <summary>data/&lt;file&gt; in the nearest folder above the running program that holds it.</summary>
+        internal static string DataFile(string file)
+        {
+            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                var path = Path.Combine(dir.FullName, "data", file);
+                if (File.Exists(path)) return path;
+            }
+            return null;
+        }
+    }
+}
