@@ -3,6 +3,7 @@ using DarkTonic.CoreGameKit;
 using DG.Tweening;
 using NodeCanvas.Framework;
 using plyGame;
+using plyGame.Data;
 using StatsLoading;
 using TMPro;
 using UnityEngine;
@@ -20,7 +21,8 @@ public class GameplayScene
     public Blackboard blackboard;
     public Transform playerSpawnPoint, allySpawnPoint;
 
-    public static GameplayScene Build()
+    /// <summary>Builds the scene; forceTristan sets the inspector's forced choice of Tristan.</summary>
+    public static GameplayScene Build(bool forceTristan = false)
     {
         var scene = new GameplayScene();
         var tristan = MakeActor("Tristan", 2, 120, 12);
@@ -48,6 +50,8 @@ public class GameplayScene
             EngineHost.Set(g, "allyMaliaPrefab", Ally("AllyMalia"));
             EngineHost.Set(g, "playerSpawnPoint", scene.playerSpawnPoint);
             EngineHost.Set(g, "allySpawnPoint", scene.allySpawnPoint);
+            EngineHost.Set(g, "forcePlayerChoice", forceTristan);
+            EngineHost.Set(g, "isPlayingAsTristan", forceTristan);
         });
 
         scene.uiController = Scene<UIController>("UIController", u =>

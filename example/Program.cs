@@ -27,7 +27,7 @@ public static class Program
         Debug.LogFormat("player {0} at {1} with {2} hp; ally {3} at {4} with {5} hp, following {6}, events: {7}",
             player.name, player.transform.position, player.GetComponent<Killable>().currentHitPoints,
             ally.name, ally.transform.position, ally.GetComponent<Killable>().currentHitPoints,
-            ally.GetVariable("Target").GetValue(), string.Join(",", ally.SentEvents));
+            ((Transform)ally.GetVariable("Target").GetValue()).name, string.Join(",", ally.SentEvents));
     }
 
     static void Run(ActionTask task, GameplayScene scene)

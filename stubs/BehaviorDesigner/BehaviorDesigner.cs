@@ -12,7 +12,7 @@ namespace BehaviorDesigner.Runtime
     public class BehaviorTree : MonoBehaviour
     {
         public readonly List<string> SentEvents = new List<string>();
-        readonly Dictionary<string, SharedVariable> variables = new Dictionary<string, SharedVariable>();
+        [SerializeField] Dictionary<string, SharedVariable> variables = new Dictionary<string, SharedVariable>();
         public void SendEvent(string name) { SentEvents.Add(name); }
         public void SetVariable(string name, SharedVariable item) { variables[name] = item; }
         public SharedVariable GetVariable(string name) { variables.TryGetValue(name, out var v); return v; }
@@ -23,12 +23,14 @@ namespace BehaviorDesigner.Runtime
         }
     }
 
+    [Serializable]
     public abstract class SharedVariable
     {
         public abstract object GetValue();
         public abstract void SetValue(object value);
     }
 
+    [Serializable]
     public abstract class SharedVariable<T> : SharedVariable
     {
         public T Value { get; set; }
@@ -37,13 +39,13 @@ namespace BehaviorDesigner.Runtime
         public override string ToString() { return Value == null ? "null" : Value.ToString(); }
     }
 
-    public class SharedBool : SharedVariable<bool> { public static implicit operator SharedBool(bool value) { return new SharedBool { Value = value }; } }
-    public class SharedInt : SharedVariable<int> { public static implicit operator SharedInt(int value) { return new SharedInt { Value = value }; } }
-    public class SharedFloat : SharedVariable<float> { public static implicit operator SharedFloat(float value) { return new SharedFloat { Value = value }; } }
-    public class SharedString : SharedVariable<string> { public static implicit operator SharedString(string value) { return new SharedString { Value = value }; } }
-    public class SharedGameObject : SharedVariable<GameObject> { public static implicit operator SharedGameObject(GameObject value) { return new SharedGameObject { Value = value }; } }
-    public class SharedTransform : SharedVariable<Transform> { public static implicit operator SharedTransform(Transform value) { return new SharedTransform { Value = value }; } }
-    public class SharedTransformList : SharedVariable<List<Transform>> { public static implicit operator SharedTransformList(List<Transform> value) { return new SharedTransformList { Value = value }; } }
+    [Serializable] public class SharedBool : SharedVariable<bool> { public static implicit operator SharedBool(bool value) { return new SharedBool { Value = value }; } }
+    [Serializable] public class SharedInt : SharedVariable<int> { public static implicit operator SharedInt(int value) { return new SharedInt { Value = value }; } }
+    [Serializable] public class SharedFloat : SharedVariable<float> { public static implicit operator SharedFloat(float value) { return new SharedFloat { Value = value }; } }
+    [Serializable] public class SharedString : SharedVariable<string> { public static implicit operator SharedString(string value) { return new SharedString { Value = value }; } }
+    [Serializable] public class SharedGameObject : SharedVariable<GameObject> { public static implicit operator SharedGameObject(GameObject value) { return new SharedGameObject { Value = value }; } }
+    [Serializable] public class SharedTransform : SharedVariable<Transform> { public static implicit operator SharedTransform(Transform value) { return new SharedTransform { Value = value }; } }
+    [Serializable] public class SharedTransformList : SharedVariable<List<Transform>> { public static implicit operator SharedTransformList(List<Transform> value) { return new SharedTransformList { Value = value }; } }
 }
 
 namespace BehaviorDesigner.Runtime.Tasks

@@ -189,6 +189,12 @@ namespace UnityEngine
                 for (int i = 0; i < array.Length; i++) copy.SetValue(CopyValue(array.GetValue(i), map), i);
                 return copy;
             }
+            if (value is IDictionary dictionary && type.IsGenericType)
+            {
+                var copy = (IDictionary)Activator.CreateInstance(type);
+                foreach (DictionaryEntry e in dictionary) copy[CopyValue(e.Key, map)] = CopyValue(e.Value, map);
+                return copy;
+            }
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
                 var list = (IList)Activator.CreateInstance(type);
