@@ -121,6 +121,10 @@ public class GameManager : MonoSingleton<GameManager> {
         ally.GetComponent<BehaviorTree>().SendEvent(eventString);
     }
 
+    public void AllyAISendEvent(string eventName) {
+        ally.GetComponent<BehaviorTree>().SendEvent(eventName);
+    }
+
     // reset stats
     public void ResetPlayerPosition() {
         player.position = playerSpawnPoint.position;

@@ -1,5 +1,5 @@
-// Stand-in for A* Pathfinding's AIPath agent: a plain state holder (target, reach distance, move and search flags,
-// whether a path is held); nothing is searched or moved here, the host moves the objects.
+// Stand-in for A* Pathfinding's AIPath agent: no path is searched; while canMove the agent walks straight toward
+// its target each frame (on x and y, at speed units a second) until it is within endReachedDistance.
 using UnityEngine;
 
 namespace Pathfinding
@@ -7,6 +7,7 @@ namespace Pathfinding
     public class AIPath : MonoBehaviour
     {
         public Transform target;
+        public float speed = 3f;
         public float endReachedDistance = 0.2f;
         public float rotationSpeed = 360f;
         public bool canMove = true;
@@ -17,6 +18,15 @@ namespace Pathfinding
 
         public void SearchPath() { hasPath = target != null; }
         public void RemovePath() { hasPath = false; }
+
+        void Update()
+        {
+            if (!canMove || target == null) return;
+            Vector2 from = transform.position, to = target.position;
+            if (Vector2.Distance(from, to) < endReachedDistance) return;
+            var next = Vector2.MoveTowards(from, to, speed * Time.deltaTime);
+            transform.position = new Vector3(next.x, next.y, transform.position.z);
+        }
     }
 
     /// <summary>The path agent component the game's characters carry.</summary>
