@@ -87,13 +87,8 @@ namespace SimpleJSON
             return sb.Append('"').ToString();
         }
 
-        /// <summary>A new empty array: the project's JSONArray, found by name.</summary>
-        internal static JSONNode NewArray()
-        {
-            var type = typeof(JSONNode).Assembly.GetType("SimpleJSON.JSONArray");
-            if (type == null) throw new InvalidOperationException("SimpleJSON.JSONArray (src/SimpleJSON/JSONArray.cs) is not in the build.");
-            return (JSONNode)Activator.CreateInstance(type);
-        }
+        /// <summary>A new empty array: the project's JSONArray.</summary>
+        internal static JSONNode NewArray() { return new JSONArray(); }
 
         /// <summary>Parses JSON text; throws FormatException on malformed input.</summary>
         public static JSONNode Parse(string aJSON)
