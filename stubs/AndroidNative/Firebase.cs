@@ -1,6 +1,7 @@
 // Stand-in for Android Native's Firebase analytics (a host): lets the game's scripts run here without the plug-in.
-// Nothing is sent; each event logged is kept for the host to read.
+// Nothing is sent; each event logged is written to the log and kept for the host to read.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace SA.AndroidNative.Firebase
 {
@@ -12,6 +13,7 @@ namespace SA.AndroidNative.Firebase
         public static void LogEvent(string name, Dictionary<string, object> parameters)
         {
             Logged.Add((name, parameters == null ? new Dictionary<string, object>() : new Dictionary<string, object>(parameters)));
+            UnityEngine.Debug.Log("Firebase event " + name + " {" + string.Join(", ", Logged[Logged.Count - 1].parameters.Select(p => p.Key + ": " + p.Value)) + "}");
         }
     }
 }
