@@ -23,7 +23,7 @@ public class MissionSerializer : MonoSingleton<MissionSerializer> {
     List<Mission> allMissionList;
     
     void Start() {
-        allMissionList = allMissions;
+        allMissionList = allMissions.GetMissionList();
         // Load needs allMissionList set first.
         Load();
     }
@@ -41,7 +41,7 @@ public class MissionSerializer : MonoSingleton<MissionSerializer> {
         foreach (var missionList in missionLists) {
             // The key comes from the list's name, so renaming a list drops its saved record.
             key = string.Format("serialization_missionList_{0}", missionList.name);
-            PlayerPrefs.SetString(key, SerializeMissions(missionList));
+            PlayerPrefs.SetString(key, SerializeMissions(missionList.GetMissionList()));
         }
     }
     
@@ -54,7 +54,7 @@ public class MissionSerializer : MonoSingleton<MissionSerializer> {
             serializedMissions = PlayerPrefs.GetString(key, string.Empty);
             // With no saved record, the list keeps its authored contents.
             if (serializedMissions == string.Empty) { continue; }
-            DeserializeMissions(missionList, serializedMissions);
+            DeserializeMissions(missionList.GetMissionList(), serializedMissions);
         }
     }
 
