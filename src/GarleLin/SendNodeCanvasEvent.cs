@@ -22,6 +22,7 @@ namespace GarleLin
             } else {
                 // The fsm GameObject must carry a GraphOwner for this call.
                 fsm.Value.GetComponent<NodeCanvas.Framework.GraphOwner>().SendEvent(eventName.Value);
+                Finish();
             }
         }
     }

@@ -26,10 +26,11 @@ namespace GarleLin
             layout.cellSize = new Vector2(widthValue.Value, heightValue.Value);
 
             RectTransform rt = gridObject.Value.GetComponent<RectTransform>();
-            // Rows are counted as a fraction: 7 children in 3 columns gives 2.33 rows, not 3.
-            float myHeight = heightValue.Value * (gridObject.Value.transform.childCount / (columnCount.Value*1.0f));
-            // Adds one vertical spacing per child minus one, not per row, and both paddings.
-            myHeight += (gridObject.Value.transform.childCount - 1) * layout.spacing.y + layout.padding.top + layout.padding.bottom;
+            // Rows are rounded up: 7 children in 3 columns gives 3 rows.
+            float rows = Mathf.Ceil(gridObject.Value.transform.childCount / (columnCount.Value*1.0f));
+            float myHeight = heightValue.Value * rows;
+            // Adds one vertical spacing per gap between rows, and both paddings.
+            myHeight += (rows - 1) * layout.spacing.y + layout.padding.top + layout.padding.bottom;
             rt.sizeDelta = new Vector2(rt.sizeDelta.x, myHeight);
 
             Finish();

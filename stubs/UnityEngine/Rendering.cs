@@ -113,7 +113,10 @@ namespace UnityEngine
     public class CanvasRenderer : Component
     {
         float alpha = 1f;
+        /// <summary>The material it draws with: none until the host sets this field.</summary>
+        Material material;
         public float GetAlpha() { return alpha; }
+        public Material GetMaterial() { return material; }
         public void SetAlpha(float a) { alpha = a; }
         public bool cull { get; set; }
     }
