@@ -41,9 +41,11 @@ namespace Subscription
     {
         static SubscriptionServer live;
 
-        /// <summary>The code the verification SMS would carry. None is sent here, so VerifyNumber fails until a test sets it.</summary>
+        /// <summary>The code the verification SMS would carry (none is sent here): GetVerificationCode issues it for
+        /// VerificationNumber; VerifyNumber takes only that code for that number.</summary>
         public string VerificationCode;
-        /// <summary>The number that passed verification, or null (not registered).</summary>
+        public string VerificationNumber;
+        /// <summary>The number that passed verification, or null/empty (not registered).</summary>
         public string RegisteredNumber;
         /// <summary>Whether the telco takes the subscription charge; refused (insufficient load) unless a test sets it.</summary>
         public bool BillingApproved;
@@ -80,14 +82,14 @@ namespace Subscription
             }
         }
 
-        public bool IsRegistered { get { return RegisteredNumber != null; } }
+        public bool IsRegistered { get { return !string.IsNullOrEmpty(RegisteredNumber); } }
 
         /// <summary>Takes a request: answer gives a result or a SubscriptionError; the callback runs next frame.</summary>
         internal void Handle<T>(string request, Action<T> onSuccess, Action<SubscriptionError> onError, Func<object> answer)
         {
             Requests.Add(request);
             object reply;
-            if (FailNextWith != null) { reply = SubscriptionError.Of(FailNextWith); FailNextWith = null; }
+            if (!string.IsNullOrEmpty(FailNextWith)) { reply = SubscriptionError.Of(FailNextWith); FailNextWith = null; }
             else reply = answer();
             replies.Add(() =>
             {
@@ -117,14 +119,19 @@ namespace Subscription
 
         public static void GetVerificationCode(bool isResend, string mobileNumber, Action<GetVerificationCodeResult> onSuccess, Action<SubscriptionError> onError)
         {
-            Server.Handle("GetVerificationCode", onSuccess, onError, () => new GetVerificationCodeResult());
+            Server.Handle("GetVerificationCode", onSuccess, onError, () =>
+            {
+                Server.VerificationCode = new System.Random().Next(100000, 1000000).ToString();
+                Server.VerificationNumber = mobileNumber;
+                return new GetVerificationCodeResult();
+            });
         }
 
         public static void VerifyNumber(string code, string mobileNumber, Action<VerifyNumberResult> onSuccess, Action<SubscriptionError> onError)
         {
             Server.Handle("VerifyNumber", onSuccess, onError, () =>
             {
-                if (string.IsNullOrEmpty(Server.VerificationCode) || code != Server.VerificationCode)
+                if (string.IsNullOrEmpty(Server.VerificationCode) || code != Server.VerificationCode || mobileNumber != Server.VerificationNumber)
                     return SubscriptionError.Of("Invalid verification code");
                 Server.RegisteredNumber = mobileNumber;
                 if (Server.Status == Status.NOT_REGISTERED) Server.Status = Status.NOT_SUBSCRIBED;
