@@ -13,7 +13,7 @@ namespace GarleLin
         public override void OnEnter()
         {
             // Compares the profile value with this FSM's "levelName" string variable.
-            if (MadLevelManager.MadLevelProfile.GetProfileString("Fresh_Level_Unlocked") == Fsm.GetFsmString("levelName").Value) {
+            if (MadLevelManager.MadLevelProfile.GetProfileString(MadLayout.FreshUnlockedLevelProperty) == Fsm.GetFsmString("levelName").Value) {
                 Fsm.Event(passEvent);
             } else {
                 Fsm.Event(failEvent);
