@@ -28,6 +28,7 @@ public static class Program
             player.name, player.transform.position, player.GetComponent<Killable>().currentHitPoints,
             ally.name, ally.transform.position, ally.GetComponent<Killable>().currentHitPoints,
             ((Transform)ally.GetVariable("Target").GetValue()).name, string.Join(",", ally.SentEvents));
+        SectorRun.Run(scene);
     }
 
     static void Run(ActionTask task, GameplayScene scene)

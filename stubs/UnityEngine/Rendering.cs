@@ -52,6 +52,7 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { props[name] = value; }
         public Color GetColor(string name) { return props.TryGetValue(name, out var v) && v is Color c ? c : default(Color); }
         public void SetColor(string name, Color value) { props[name] = value; }
+        public void SetTexture(string name, Texture value) { props[name] = value; }
         internal void CopyTo(MaterialPropertyBlock other) { other.props.Clear(); foreach (var p in props) other.props[p.Key] = p.Value; }
     }
 
