@@ -28,11 +28,8 @@ public static class Program
             player.name, player.transform.position, player.GetComponent<Killable>().currentHitPoints,
             ally.name, ally.transform.position, ally.GetComponent<Killable>().currentHitPoints,
             ((Transform)ally.GetVariable("Target").GetValue()).name, string.Join(",", ally.SentEvents));
-<<<<<<< HEAD
-        Results.Play(scene, 12, 30, 2);
-=======
         SectorRun.Run(scene);
->>>>>>> j2
+        Results.Play(scene, 12, 30, 2);
     }
 
     static void Run(ActionTask task, GameplayScene scene)
