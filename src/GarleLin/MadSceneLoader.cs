@@ -57,12 +57,13 @@ namespace GarleLin {
 		void OnSceneLoad(Scene scene, LoadSceneMode mode)
 
 		{
-			// Loads not started through this loader leave the stack null and are ignored here.
+			// Loads not started through this loader leave the stack null, and scenes it does not track
+			// are ignored here.
 			if(currentMultiSceneStack == null)
 				return;
 				
-			if(currentMultiSceneStack.Contains(scene.path))
-				currentMultiSceneStack.Remove(scene.path);
+			if(!currentMultiSceneStack.Remove(scene.path))
+				return;
 				
 			// The level's own scene is made active so that lighting and new objects belong to it
 			// rather than to an additive scene.

@@ -1,6 +1,7 @@
 // Stand-in for Unity's SceneManager: scenes by name and build index, the active scene, single and additive loads
-// (a single load destroys every object not kept by DontDestroyOnLoad), unloads and the sceneLoaded/sceneUnloaded
-// events. A scene's content is what the host builds when it loads: it may register a builder per scene name.
+// (a single load destroys every object not kept by DontDestroyOnLoad; async loads take frames), unloads and the
+// sceneLoaded/sceneUnloaded events. A scene's content is what the host builds when it loads: it may register a
+// builder per scene name.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -88,8 +89,19 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             var op = new AsyncOperation();
-            EngineHost.Later(0f, () => { LoadScene(sceneName, mode); op.Finish(); });
+            Step(op, () => LoadScene(sceneName, mode));
             return op;
+        }
+        /// <summary>One step a frame: progress climbs by 0.3 to 0.9 and waits there while allowSceneActivation is
+        /// off; on the frame after, the scene arrives and the operation is done.</summary>
+        static void Step(AsyncOperation op, Action arrive)
+        {
+            EngineHost.Later(0f, () =>
+            {
+                if (op.progress < 0.9f) { op.progress = Mathf.Min(op.progress + 0.3f, 0.9f); Step(op, arrive); }
+                else if (!op.allowSceneActivation) Step(op, arrive);
+                else { arrive(); op.Finish(); }
+            });
         }
         public static bool UnloadScene(string sceneName) { return Unload(GetSceneByName(sceneName)); }
         public static bool UnloadScene(int index) { return Unload(GetSceneByBuildIndex(index)); }
