@@ -95,6 +95,7 @@ public class WorldVariableLink : MonoBehaviour
 
     void OnEnable()
     {
+        StartCoroutine(WaitThenAddListeners());
     }
 
     IEnumerator WaitThenAddListeners()

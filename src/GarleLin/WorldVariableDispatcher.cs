@@ -63,7 +63,7 @@ namespace GarleLin
 				newValue = newValue,
 				oldValue = oldVal,
 			};
-            MessageDispatcher.SendMessage((object)"WORLD_VARIABLE_CHANGED", this.variableName, data, 0);
+            MessageDispatcher.SendMessage(this, "WORLD_VARIABLE_CHANGED_" + variableName.ToUpper(), data, 0);
         }
     }
 }

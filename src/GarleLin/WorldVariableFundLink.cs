@@ -73,7 +73,7 @@ namespace GarleLin
         /// </summary>
         private void UpdateValue(string s)
         {
-            WorldVariableTracker worldVariableTracker = WorldVariableTracker.GetWorldVariable(worldVariable);
+            InGameWorldVariable worldVariableTracker = WorldVariableTracker.GetWorldVariable(worldVariable);
             worldVariableTracker.CurrentIntValue = DBManager.GetFunds(currency);
         }
     }
