@@ -85,7 +85,7 @@ namespace GarleLin
             type = prod.type;
             // Products paid with real money show one price in the first slot; every other type
             // shows its virtual prices.
-            if (type == IAPType.AddFunds || type == IAPType.nonConsumable || type == IAPType.subscription)
+            if (type == IAPType.consumable || type == IAPType.AddFunds || type == IAPType.nonConsumable || type == IAPType.subscription)
             {
                 if(prices.Length > 0)
                 {

@@ -181,6 +181,9 @@ namespace UnityEngine
         {
             if (value == null) return null;
             if (value is Object o) return map.TryGetValue(o, out var mapped) ? mapped : o;
+            // A listener set on a component inside the hierarchy calls that component's clone.
+            if (value is Delegate d && d.Target is Object owner && map.TryGetValue(owner, out var ownerClone))
+                return Delegate.CreateDelegate(d.GetType(), ownerClone, d.Method);
             var type = value.GetType();
             if (type.IsPrimitive || type.IsEnum || value is string || type.IsValueType) return value;
             if (value is Array array)
