@@ -34,7 +34,7 @@ namespace Gacha
             if (!isAnimate)
             {
                 currentAmount += amount;
-                // SetFunds reads the stored currencyId, which has not been set on this path.
+                this.currencyId = currencyId;
                 SetFunds(currentAmount);
             }
             else

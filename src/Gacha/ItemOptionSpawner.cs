@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using PathologicalGames;
 using UnityEngine;
 
@@ -10,17 +11,20 @@ namespace Gacha
     {
         [SerializeField] private string spawnPool;
         [SerializeField] private Transform optionPrefab;
+        private readonly List<Transform> options = new List<Transform>();
 
         public void Spawn()
         {
             var o = PoolManager.Pools[spawnPool].Spawn(optionPrefab);
-            // Reparents the spawned instance's parent, not the instance itself.
-            o.parent.SetParent(this.transform);
+            o.SetParent(this.transform);
+            options.Add(o);
         }
 
         public void Despawn()
         {
-            PoolManager.Pools[spawnPool].Despawn(optionPrefab);
+            foreach (var o in options)
+                PoolManager.Pools[spawnPool].Despawn(o);
+            options.Clear();
         }
     }
 }
