@@ -124,7 +124,7 @@ namespace Game.Tests
         {
             Catalogue(100);
             var buyButton = new GameObject("BuyButton");
-            var amount = Make<FormattedText>("Amount", ("text", Text()), ("format", "x{0}"));
+            var amount = Make<FormattedText>("Amount", ("target", Text()), ("format", "x{0}"));
             var ui = Make<ConsumableUI>("UI", ("amountText", amount), ("itemId", "bomb"), ("maxText", "MAX"), ("hiddenWhenMaxed", new List<GameObject> { buyButton }));
             var listener = Make<Shop.ShopItemPurchaseListener>("Listener", ("groupName", "Items"));
             listener.OnPurchaseSucceeded.AddListener(Make<ConsumablePurchaseHandler>("Handler").Handle);
