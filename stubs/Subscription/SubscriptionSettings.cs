@@ -19,8 +19,6 @@ namespace Subscription
         public float ServerVersion;
         public int FreeLevelLimit;
         public string LeaderboardId;
-        /// <summary>The game's save-data class, which the profile manager exports and loads (its members carry the data).</summary>
-        public string SaveDataType;
 
         static SubscriptionSettings instance;
 
