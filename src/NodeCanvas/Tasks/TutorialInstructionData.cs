@@ -20,9 +20,7 @@ namespace NodeCanvas.Tasks
 
 		protected override void OnExecute(){
 			tutorialSetter.value.SetTutorialData(data.value);
-			// enableContinueBtn is passed as both the first and the last argument;
-			// enableContinueText is not passed.
-			tutorialSetter.value.EnableDisableTutorialObj(enableContinueBtn.value, enablePointer1.value, enablePointer2.value, enablePointer3.value, enableContinueBtn.value);
+			tutorialSetter.value.EnableDisableTutorialObj(enableContinueText.value, enablePointer1.value, enablePointer2.value, enablePointer3.value, enableContinueBtn.value);
 			EndAction(true); //end the action
 		}
 	}
