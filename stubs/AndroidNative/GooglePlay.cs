@@ -1,6 +1,6 @@
 // Stand-in for Android Native's Google Play services (a host): lets the game's scripts run here without the
-// plug-in. Nothing is sent: scores submitted are kept for the host to read, leaderboards hold what the host puts
-// in them, and results come only when the host raises them.
+// plug-in. Nothing is sent: scores submitted are kept per leaderboard and player (the best one), a score request
+// ranks them into the leaderboard, and results come only when the host raises them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -96,12 +96,31 @@ public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager>
     /// <summary>For the host: every score submitted, in order.</summary>
     public readonly List<(string leaderboardId, long score)> Submitted = new List<(string, long)>();
 
-    public void SubmitScoreById(string leaderboardId, long score) { Submitted.Add((leaderboardId, score)); }
+    readonly Dictionary<string, Dictionary<string, (long score, GPPlayer who)>> bests = new Dictionary<string, Dictionary<string, (long, GPPlayer)>>();
+
+    /// <summary>Keeps the score for the signed-in player if it beats the one kept.</summary>
+    public void SubmitScoreById(string leaderboardId, long score)
+    {
+        Submitted.Add((leaderboardId, score));
+        if (!bests.TryGetValue(leaderboardId, out var kept)) bests[leaderboardId] = kept = new Dictionary<string, (long, GPPlayer)>();
+        if (!kept.TryGetValue(player.playerId, out var best) || best.score < score)
+            kept[player.playerId] = (score, new GPPlayer { playerId = player.playerId, name = player.name });
+    }
 
     public void ShowLeaderBoardById(string leaderboardId) { Debug.Log("Google Play: show leaderboard " + leaderboardId); }
 
-    /// <summary>Asks for scores; the host answers with RaiseScoresListLoaded.</summary>
-    public void LoadPlayerCenteredScores(string leaderboardId, GPBoardTimeSpan timeSpan, GPCollectionType collection, int maxResults) { }
+    /// <summary>Ranks the kept scores (highest first) and puts up to maxResults of them, centred on the player, in
+    /// the leaderboard (the top ones if the player has none); the host answers with RaiseScoresListLoaded.</summary>
+    public void LoadPlayerCenteredScores(string leaderboardId, GPBoardTimeSpan timeSpan, GPCollectionType collection, int maxResults)
+    {
+        var ranked = bests.TryGetValue(leaderboardId, out var kept) ? kept.Values.OrderByDescending(s => s.score).ToList() : new List<(long score, GPPlayer who)>();
+        int mine = ranked.FindIndex(s => s.who.playerId == player.playerId);
+        int start = Math.Max(0, Math.Min(mine - maxResults / 2, ranked.Count - maxResults));
+        var board = GetLeaderBoard(leaderboardId);
+        board.Scores.RemoveAll(s => s.TimeSpan == timeSpan && s.Collection == collection);
+        for (int i = start; i < Math.Min(ranked.Count, start + maxResults); i++)
+            board.Scores.Add(new GPScore(ranked[i].score, i + 1, timeSpan, collection, leaderboardId, ranked[i].who.playerId, "") { Player = ranked[i].who });
+    }
 
     public GPLeaderBoard GetLeaderBoard(string leaderboardId)
     {

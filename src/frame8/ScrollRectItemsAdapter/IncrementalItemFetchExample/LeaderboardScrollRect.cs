@@ -126,7 +126,6 @@ namespace frame8.ScrollRectItemsAdapter.IncrementalItemFetchExample
             InsertItems(oldCount, models.Length, false, true);
             _Fetching = false;
 
-			// Entries are null where the source score had rank -1, hence the null check below.
 			for (int i = 0; i < models.Length; i++)
 			{
                 if(models[i] != null && models[i].score.PlayerId == SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.player.playerId)
@@ -163,7 +162,7 @@ namespace frame8.ScrollRectItemsAdapter.IncrementalItemFetchExample
                 var scores = loadedLeaderBoard.GetScoresList(_Params.timeSpan);
 
                 // One slot per score keeps indices aligned with scores. Slots whose rank is -1
-                // stay null.
+                // stay null and are dropped before the list takes the batch.
                 var items = new LeaderboardItemModel[scores.Count];
                 for (var i = 0; i < scores.Count; ++i)
                 {
@@ -174,7 +173,7 @@ namespace frame8.ScrollRectItemsAdapter.IncrementalItemFetchExample
                     items[i] = new LeaderboardItemModel();
                     items[i].score = scores[i];
                 }
-                OnPreFetchingFinished(items);
+                OnPreFetchingFinished(Array.FindAll(items, m => m != null));
                 // Set only after success, so a failed load lets a later StartPreFetching request
                 // again.
                 isFetchedPlayerCentered = true;
