@@ -7,7 +7,6 @@ using UnityEngine.UI;
 namespace TMPro
 {
     public enum TextAlignmentOptions { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight, Midline }
-    public enum FontStyles { Normal = 0, Bold = 1, Italic = 2, Underline = 4 }
     public class TMP_FontAsset : ScriptableObject { }
 
     public abstract class TMP_Text : MaskableGraphic
@@ -15,12 +14,8 @@ namespace TMPro
         string current = "";
         public virtual string text { get { return current; } set { current = value ?? ""; } }
         public float fontSize { get; set; } = 36;
-        public FontStyles fontStyle { get; set; }
         public TextAlignmentOptions alignment { get; set; }
         public TMP_FontAsset font { get; set; }
-        public int maxVisibleCharacters { get; set; } = 99999;
-        public bool richText { get; set; } = true;
-        public bool enableWordWrapping { get; set; } = true;
         public float preferredWidth { get { return current.Length * fontSize * 0.5f; } }
         public float preferredHeight { get { return fontSize; } }
         public Vector2 GetPreferredValues() { return new Vector2(preferredWidth, preferredHeight); }
@@ -29,7 +24,6 @@ namespace TMPro
         public void SetText(string format, float arg0) { text = Format(format, arg0); }
         public void SetText(string format, float arg0, float arg1) { text = Format(format, arg0, arg1); }
         public void SetText(string format, float arg0, float arg1, float arg2) { text = Format(format, arg0, arg1, arg2); }
-        public void ForceMeshUpdate() { }
         /// <summary>TMP's SetText format: {0} or {0:N} with N decimals.</summary>
         static string Format(string format, params float[] args)
         {
@@ -48,12 +42,8 @@ namespace TMPro
         public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
         [Serializable] public class SubmitEvent : UnityEvent<string> { }
-        [Serializable] public class SelectionEvent : UnityEvent<string> { }
         public OnChangeEvent onValueChanged = new OnChangeEvent();
         public SubmitEvent onEndEdit = new SubmitEvent();
-        public SubmitEvent onSubmit = new SubmitEvent();
-        public SelectionEvent onSelect = new SelectionEvent();
-        public SelectionEvent onDeselect = new SelectionEvent();
         string current = "";
         public string text
         {

@@ -14,13 +14,8 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
         public static float time { get { return clock; } }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get { return unscaledClock; } }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get { return unscaledClock; } }
-        public static float timeSinceLevelLoad { get { return clock; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get { return clock; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static int frameCount { get; private set; }
 
         internal static void Advance(float dt)
@@ -38,7 +33,6 @@ namespace UnityEngine
     {
         /// <summary>Every line logged, for the host to read.</summary>
         public static readonly List<string> Lines = new List<string>();
-        public static bool isDebugBuild { get { return true; } }
         static void Write(string prefix, object message)
         {
             var line = prefix + (message ?? "Null");
@@ -53,13 +47,11 @@ namespace UnityEngine
         public static void LogWarningFormat(string format, params object[] args) { Write("Warning: ", string.Format(format, args)); }
         public static void LogError(object message) { Write("Error: ", message); }
         public static void LogError(object message, Object context) { Write("Error: ", message); }
-        public static void LogErrorFormat(string format, params object[] args) { Write("Error: ", string.Format(format, args)); }
         public static void LogException(Exception e) { Write("Exception: ", e); }
         public static void DrawLine(Vector3 a, Vector3 b) { }
         public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
         public static void DrawRay(Vector3 a, Vector3 d) { }
         public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
-        public static void Break() { }
     }
 
     public static class PlayerPrefs
@@ -104,27 +96,14 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { WindowsEditor, OSXEditor, LinuxEditor, Android, IPhonePlayer, LinuxPlayer }
-    public enum SystemLanguage { English, Unknown }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
         /// <summary>Where saved files go; the host may point it elsewhere.</summary>
         public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "GameData");
-        public static string dataPath { get { return persistentDataPath; } }
-        public static string temporaryCachePath { get { return Path.GetTempPath(); } }
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static string version { get; set; } = "1.0";
         public static string identifier { get; set; } = "com.game";
-        public static string productName { get; set; } = "Game";
-        public static int targetFrameRate { get; set; } = 30;
-        public static bool runInBackground { get; set; }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.NotReachable;
         /// <summary>Urls asked to open, for the host to read.</summary>
         public static readonly List<string> OpenedUrls = new List<string>();
         public static void OpenURL(string url) { OpenedUrls.Add(url); Debug.Log("OpenURL " + url); }
@@ -142,9 +121,6 @@ namespace UnityEngine
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static bool autorotateToPortrait { get; set; }
         public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static bool autorotateToLandscapeLeft { get; set; } = true;
-        public static bool autorotateToLandscapeRight { get; set; } = true;
-        public static int sleepTimeout { get; set; }
     }
 
     // Immediate-mode GUI (OnGUI): nothing is drawn here.
@@ -158,30 +134,16 @@ namespace UnityEngine
     public static class GUILayout { public static void Box(string text) { } }
 
     public enum KeyCode { None, Escape, Space, Return, Backspace, Tab, LeftArrow, RightArrow, UpArrow, DownArrow, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9, Mouse0, Mouse1 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public struct Touch { public Vector2 position; public TouchPhase phase; public int fingerId; public Vector2 deltaPosition; }
 
     /// <summary>Input: no device here; the host presses keys for the frame it runs next.</summary>
     public static class Input
     {
-        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         static int pressedFrame = -1;
-        public static void Press(KeyCode key) { down.Add(key); held.Add(key); pressedFrame = Time.frameCount + 1; }
-        public static void Release(KeyCode key) { up.Add(key); held.Remove(key); pressedFrame = Time.frameCount + 1; }
-        static bool Now(HashSet<KeyCode> set, KeyCode k) { if (Time.frameCount > pressedFrame) { down.Clear(); up.Clear(); } return set.Contains(k); }
-        public static bool GetKeyDown(KeyCode key) { return Now(down, key); }
-        public static bool GetKeyUp(KeyCode key) { return Now(up, key); }
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
-        public static float GetAxis(string axis) { return 0f; }
-        public static float GetAxisRaw(string axis) { return 0f; }
-        public static bool GetButtonDown(string button) { return false; }
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
-        public static int touchCount { get { return 0; } }
-        public static Touch GetTouch(int index) { return default(Touch); }
-        public static bool multiTouchEnabled { get; set; }
+        public static void Press(KeyCode key) { down.Add(key); pressedFrame = Time.frameCount + 1; }
+        public static bool GetKeyDown(KeyCode key) { if (Time.frameCount > pressedFrame) down.Clear(); return down.Contains(key); }
+        /// <summary>No key is released here.</summary>
+        public static bool GetKeyUp(KeyCode key) { return false; }
     }
 
     public class AsyncOperation : YieldInstruction
@@ -193,7 +155,6 @@ namespace UnityEngine
         public event Action<AsyncOperation> completed;
         internal void Finish() { progress = 1f; isDone = true; completed?.Invoke(this); }
     }
-    public class ResourceRequest : AsyncOperation { public Object asset { get; internal set; } }
 
     public static class Resources
     {
@@ -206,6 +167,5 @@ namespace UnityEngine
             return Assets.Where(p => p.Key == path || p.Key.StartsWith(path.TrimEnd('/') + "/")).Select(p => p.Value).OfType<T>().ToArray();
         }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
-        public static void UnloadAsset(Object asset) { }
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine.Events
     {
         internal List<Delegate> listeners = new List<Delegate>();
         public void RemoveAllListeners() { listeners.Clear(); }
-        public int GetPersistentEventCount() { return listeners.Count; }
         protected void Add(Delegate d) { listeners.Add(d); }
         protected void Remove(Delegate d) { listeners.Remove(d); }
         protected void Call(params object[] args) { foreach (var d in listeners.ToArray()) d.DynamicInvoke(args); }

@@ -19,7 +19,6 @@ namespace UnityEngine
 
         public virtual string name { get { return objectName; } set { objectName = value ?? ""; } }
         public HideFlags hideFlags { get; set; }
-        public int GetInstanceID() { return instanceId; }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
         public override bool Equals(object other) { return ReferenceEquals(this, other); }
         public override int GetHashCode() { return instanceId; }
@@ -251,7 +250,6 @@ namespace UnityEngine
         public bool activeSelf { get { return selfActive; } }
         public bool activeInHierarchy { get { return !destroyed && selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
         public SceneManagement.Scene scene { get { return transform.root.gameObject.sceneOf; } }
-        public bool isStatic { get; set; }
 
         public bool CompareTag(string t) { return tag == t; }
 
@@ -497,7 +495,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal readonly List<Coroutine> routines = new List<Coroutine>();
-        public bool useGUILayout { get; set; }
 
         internal override void Lifecycle(string message) { Messages.Call(this, message); }
         internal override void Deactivate()
@@ -541,7 +538,6 @@ namespace UnityEngine
         public void StopAllCoroutines() { foreach (var c in routines.ToList()) c.Stop(); }
 
         public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => i.target == this); }
         public void CancelInvoke(string methodName) { EngineHost.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
         public bool IsInvoking(string methodName) { return EngineHost.invokes.Any(i => i.target == this && i.method == methodName); }
@@ -566,6 +562,5 @@ namespace UnityEngine
             enable?.Invoke(so, null);
             return so;
         }
-        public void SetDirty() { }
     }
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
     public class Shader : Object
     {
         public static Shader Find(string name) { return new Shader { name = name }; }
-        public static int PropertyToID(string name) { return name.GetHashCode(); }
     }
 
     public class Texture : Object { public int width { get; set; } public int height { get; set; } }
@@ -28,9 +27,6 @@ namespace UnityEngine
         public Material(Material source) { shader = source.shader; foreach (var p in source.props) props[p.Key] = p.Value; }
         public Shader shader { get; set; }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get; set; }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-        public bool HasProperty(string name) { return props.ContainsKey(name); }
         public float GetFloat(string name) { return props.TryGetValue(name, out var v) && v is float f ? f : 0f; }
         public void SetFloat(string name, float value) { props[name] = value; }
         public int GetInt(string name) { return props.TryGetValue(name, out var v) && v is int i ? i : 0; }
@@ -39,8 +35,6 @@ namespace UnityEngine
         public void SetColor(string name, Color value) { props[name] = value; }
         public Vector2 GetTextureOffset(string name) { return props.TryGetValue(name + "_ST", out var v) && v is Vector2 o ? o : Vector2.zero; }
         public void SetTextureOffset(string name, Vector2 value) { props[name + "_ST"] = value; }
-        public void EnableKeyword(string k) { props["#" + k] = true; }
-        public void DisableKeyword(string k) { props.Remove("#" + k); }
     }
 
     public class MaterialPropertyBlock
@@ -67,80 +61,51 @@ namespace UnityEngine
             set { sharedMaterial = value; instanced = true; }
         }
         bool instanced;
-        public Material[] sharedMaterials { get { return sharedMaterial == null ? new Material[0] : new[] { sharedMaterial }; } set { sharedMaterial = value.Length > 0 ? value[0] : null; } }
-        public Material[] materials { get { return material == null ? new Material[0] : new[] { material }; } set { material = value.Length > 0 ? value[0] : null; } }
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
-        public int sortingLayerID { get; set; }
         public bool isVisible { get { return enabled; } }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
         public void GetPropertyBlock(MaterialPropertyBlock properties) { block.CopyTo(properties); }
         public void SetPropertyBlock(MaterialPropertyBlock properties) { if (properties == null) block.Clear(); else properties.CopyTo(block); }
-        public bool HasPropertyBlock() { return !block.isEmpty; }
     }
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
     }
-    public class MeshRenderer : Renderer { }
-    public class LineRenderer : Renderer { }
-    public class TrailRenderer : Renderer { }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
     public class Camera : Behaviour
     {
         public static Camera main { get { return FindObjectOfType<Camera>(); } }
-        public float orthographicSize { get; set; } = 5f;
-        public Color backgroundColor { get; set; }
         public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
-        public Vector3 WorldToViewportPoint(Vector3 p) { return p; }
     }
 
     public class Canvas : Behaviour
     {
         public int sortingOrder { get; set; }
-        public bool overrideSorting { get; set; }
         public string sortingLayerName { get; set; } = "Default";
-        public RenderMode renderMode { get; set; }
-        public Camera worldCamera { get; set; }
-        public float scaleFactor { get; set; } = 1f;
-        public Canvas rootCanvas { get { return GetComponentsInParent<Canvas>() is var all && all.Length > 0 ? all[all.Length - 1] : this; } }
-        public static void ForceUpdateCanvases() { }
     }
     public class CanvasRenderer : Component
     {
         float alpha = 1f;
         /// <summary>The material it draws with: none until the host sets this field.</summary>
         Material material;
-        public float GetAlpha() { return alpha; }
         public Material GetMaterial() { return material; }
-        public void SetAlpha(float a) { alpha = a; }
-        public bool cull { get; set; }
     }
     public class CanvasGroup : Behaviour
     {
         public float alpha { get; set; } = 1f;
         public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
-        public bool ignoreParentGroups { get; set; }
     }
 
-    public class RuntimeAnimatorController : Object { }
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         /// <summary>The last state asked to play and the triggers set, for the host to read.</summary>
         public string PlayedState { get; private set; }
         public float speed { get; set; } = 1f;
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public bool GetBool(string name) { return parameters.TryGetValue(name, out var v) && v is bool b && b; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
-        public int GetInteger(string name) { return parameters.TryGetValue(name, out var v) && v is int i ? i : 0; }
         public void SetFloat(string name, float value) { parameters[name] = value; }
         public float GetFloat(string name) { return parameters.TryGetValue(name, out var v) && v is float f ? f : 0f; }
         public void SetTrigger(string name) { parameters[name] = true; }
@@ -153,50 +118,24 @@ namespace UnityEngine
     }
     public class Animation : Behaviour { public bool Play() { return true; } public bool Play(string name) { return true; } public bool isPlaying { get; set; } }
 
-    public class AudioClip : Object { public float length { get; set; } }
-    public class AudioSource : Behaviour
-    {
-        public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
-        public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
-    }
 
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
     public enum ForceMode2D { Force, Impulse }
     public class Rigidbody2D : Component
     {
         public Vector2 velocity { get; set; }
-        public float angularVelocity { get; set; }
-        public float gravityScale { get; set; } = 1f;
         public float mass { get; set; } = 1f;
-        public bool isKinematic { get; set; }
         public bool simulated { get; set; } = true;
-        public RigidbodyType2D bodyType { get; set; }
         public Vector2 position { get { return transform.position; } set { transform.position = value; } }
         public void AddForce(Vector2 force) { velocity += force / mass; }
         public void AddForce(Vector2 force, ForceMode2D mode) { velocity += force / mass; }
-        public void MovePosition(Vector2 p) { position = p; }
-        public void Sleep() { }
-        public void WakeUp() { }
     }
     public class Collider2D : Behaviour
     {
-        public bool isTrigger { get; set; }
         public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
         public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
         public Vector2 offset { get; set; }
     }
     public class BoxCollider2D : Collider2D { public Vector2 size { get; set; } = Vector2.one; }
-    public class CircleCollider2D : Collider2D { public float radius { get; set; } = 0.5f; }
-    public class PolygonCollider2D : Collider2D { }
-    public class CapsuleCollider2D : Collider2D { }
 
     /// <summary>A 2D contact: built by the host when it plays a collision.</summary>
     public class Collision2D
@@ -206,15 +145,6 @@ namespace UnityEngine
         public Collider2D otherCollider { get; }
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
-        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
-        public Vector2 relativeVelocity { get; set; }
     }
 
-    public class ParticleSystem : Component
-    {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Clear() { }
-    }
 }

@@ -18,7 +18,6 @@ namespace UnityEngine.SceneManagement
         public int buildIndex { get; internal set; }
         public string path { get { return name; } }
         public bool isLoaded { get { var h = handle; return h != 0 && SceneManager.loadedScenes.Any(s => s.handle == h); } }
-        public bool IsValid() { return handle != 0; }
         public GameObject[] GetRootGameObjects() { var h = handle; return GameObject.all.Where(g => g.transform.parent == null && g.sceneOf.handle == h).ToArray(); }
         public static bool operator ==(Scene a, Scene b) { return a.handle == b.handle; }
         public static bool operator !=(Scene a, Scene b) { return a.handle != b.handle; }
@@ -41,7 +40,6 @@ namespace UnityEngine.SceneManagement
         public static event UnityAction<Scene, Scene> activeSceneChanged;
 
         public static int sceneCount { get { return loadedScenes.Count; } }
-        public static int sceneCountInBuildSettings { get { return BuildScenes.Count; } }
 
         public static Scene GetActiveScene()
         {
