@@ -37,7 +37,6 @@ namespace DG.Tweening
 
         /// <summary>For the host: whether the tween is alive, playing and not yet complete.</summary>
         public bool IsPlaying() { return !killed && playing && !complete; }
-        public bool IsComplete() { return complete; }
 
         internal abstract void Startup();
         internal abstract void Apply(int loop, float t);
@@ -176,7 +175,6 @@ namespace DG.Tweening
         }
 
         /// <summary>For the host: how many tweens are alive and playing.</summary>
-        public static int TotalPlayingTweens() { return updater == null ? 0 : tweens.Count(t => t.IsPlaying()); }
 
         internal static T Track<T>(T tween) where T : Tween
         {

@@ -9,8 +9,6 @@ namespace EasyEditor
         public string group { get; set; }
         public int order { get; set; }
         public string rendererType { get; set; }
-        public string displayHeader { get; set; }
-        public bool foldable { get; set; }
     }
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Method, AllowMultiple = true)]
     public class VisibilityAttribute : Attribute { public VisibilityAttribute(string id, object value) { } }

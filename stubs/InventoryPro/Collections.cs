@@ -39,11 +39,6 @@ namespace Devdog.InventoryPro
 
         public InventoryItemBase Find(uint itemID) { return items.FirstOrDefault(i => i != null && i.ID == itemID); }
 
-        public uint GetItemCount(uint itemID)
-        {
-            return (uint)items.Where(i => i != null && i.ID == itemID).Sum(i => (long)i.currentStackSize);
-        }
-
         /// <summary>Puts the item in the first empty slot; false when the collection is full.</summary>
         public bool AddItem(InventoryItemBase item)
         {

@@ -30,7 +30,6 @@ namespace NodeCanvas.Framework
         {
             if (!variables.ContainsKey(varName)) variables[varName] = value;
         }
-        public bool HasVariable(string varName) { return variables.ContainsKey(varName); }
     }
 
     public abstract class BBParameter

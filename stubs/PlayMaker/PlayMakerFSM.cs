@@ -8,7 +8,6 @@ public class PlayMakerFSM : MonoBehaviour
     [SerializeField] Fsm fsm = new Fsm();
 
     public Fsm Fsm { get { fsm.Owner = this; return fsm; } }
-    public string FsmName { get { return fsm.Name; } set { fsm.Name = value; } }
     public FsmVariables FsmVariables { get { return fsm.Variables; } }
 
     public void SendEvent(string eventName) { Fsm.Event(eventName); }

@@ -100,10 +100,5 @@ namespace HutongGames.PlayMaker
         public FsmObject FindFsmObject(string name) { return Find<FsmObject>(name); }
 
         public FsmString GetFsmString(string name) { return Get<FsmString>(name); }
-        public FsmInt GetFsmInt(string name) { return Get<FsmInt>(name); }
-        public FsmFloat GetFsmFloat(string name) { return Get<FsmFloat>(name); }
-        public FsmBool GetFsmBool(string name) { return Get<FsmBool>(name); }
-        public FsmObject GetFsmObject(string name) { return Get<FsmObject>(name); }
-        public FsmGameObject GetFsmGameObject(string name) { return Get<FsmGameObject>(name); }
     }
 }

@@ -97,7 +97,6 @@ namespace SIS
         }
 
         /// <summary>For the host: the ids of every owned product.</summary>
-        public static List<string> GetAllPurchased() { return Section(contentKey).Keys.Where(isPurchased).ToList(); }
 
         /// <summary>Selected product ids per catalogue group.</summary>
         public static Dictionary<string, List<string>> GetAllSelected()

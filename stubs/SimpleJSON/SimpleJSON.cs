@@ -51,7 +51,6 @@ namespace SimpleJSON
             get { bool b; return bool.TryParse(Value, out b) ? b : !string.IsNullOrEmpty(Value) && Value != "0"; }
             set { SetLiteral(value ? "true" : "false"); }
         }
-        public virtual JSONClass AsObject { get { return this as JSONClass; } }
 
         public static implicit operator JSONNode(string s) { return new JSONData(s); }
         public static implicit operator string(JSONNode d) { return ReferenceEquals(d, null) ? null : d.Value; }
