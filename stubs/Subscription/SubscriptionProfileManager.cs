@@ -1,10 +1,8 @@
 // Stand-in for the Subscription SDK's singleton base and profile: lets the game's scripts run here without the plug-in.
 using System;
-using System.Linq;
 using Subscription;
 using Subscription.ClientModels;
 using Subscription.Internal;
-using Subscription.Serialization.JsonFx;
 using UnityEngine;
 
 namespace Subscription.Internal

@@ -56,7 +56,7 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static Dictionary<string, JsonElement> loaded;
+        static bool loaded;
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
         static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
 
@@ -64,15 +64,14 @@ namespace UnityEngine
         {
             get
             {
-                if (loaded == null)
+                if (!loaded)
                 {
-                    loaded = new Dictionary<string, JsonElement>();
+                    loaded = true;
                     if (File.Exists(FilePath))
                     {
-                        loaded = JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(FilePath));
-                        foreach (var pair in loaded)
+                        foreach (var pair in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(FilePath)))
                             values[pair.Key] = pair.Value.ValueKind == JsonValueKind.String ? pair.Value.GetString()
-                                : pair.Value.TryGetInt32(out var i) ? (object)i : (float)pair.Value.GetDouble();
+                                : pair.Value.ValueKind == JsonValueKind.Object ? (object)pair.Value.GetProperty("f").GetSingle() : pair.Value.GetInt32();
                     }
                 }
                 return values;
@@ -88,11 +87,12 @@ namespace UnityEngine
         public static void SetString(string key, string value) { Values[key] = value; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { Values.Remove(key); }
-        public static void DeleteAll() { loaded = loaded ?? new Dictionary<string, JsonElement>(); values.Clear(); }
+        public static void DeleteAll() { loaded = true; values.Clear(); }
         public static void Save()
         {
             Directory.CreateDirectory(Application.persistentDataPath);
-            File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
+            // Floats are saved as {"f": value}, so a whole-number float comes back a float, not an int.
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(Values.ToDictionary(p => p.Key, p => p.Value is float f ? new { f } : p.Value)));
         }
     }
 
