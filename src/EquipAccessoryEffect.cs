@@ -27,8 +27,6 @@ public class EquipAccessoryEffect : MonoBehaviour
 
 	public void LoadVFX ()
 	{
-		// The handle is only cleared on full success, so an early exit blocks any later LoadVFX
-		// call.
 		if(coInstantiateVFX == null)
 			coInstantiateVFX = StartCoroutine(CoInstantiateVFX());
 	}
@@ -44,11 +42,17 @@ public class EquipAccessoryEffect : MonoBehaviour
 		var accessory = (UpgradeableItem)equipSlot.slot.item;
 
 		if(accessory == null)
+		{
+			coInstantiateVFX = null;
 			yield break;
+		}
 
 		var accessoryActor = ActorItemManager.instance.Find(accessory.name);
 		if(accessoryActor == null)
+		{
+			coInstantiateVFX = null;
 			yield break;
+		}
 		yield return new WaitUntil(() => accessoryActor.actorClass != null);
 		var equip = accessoryActor.transform.GetChild(0);
 		equip.gameObject.SetActive(true);

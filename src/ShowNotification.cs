@@ -20,8 +20,7 @@ public class ShowNotification : MonoBehaviour
 
     public void Show()
     {
-        // The button list holds a single string that contains a comma.
-        UIManager.ShowNotification(notificationName, -1f, false, new string[] { "Button1,Button2" }, (UnityAction[])null, (UnityAction)null);
+        UIManager.ShowNotification(notificationName, -1f, false, new string[] { "Button1", "Button2" }, (UnityAction[])null, (UnityAction)null);
     }
 
     public void Hide()

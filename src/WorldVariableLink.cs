@@ -121,8 +121,7 @@ public class WorldVariableLink : MonoBehaviour
 
         foreach (string itemId in availableItems)
         {
-            // The message type is upper-cased here. OnUpdateVarItem later recovers the id from
-            // that upper-cased type, so its case can differ from the stored id.
+            // The message type is upper-cased here. OnUpdateVarItem maps it back to this id.
             MessageDispatcher.AddListener("WORLD_VARIABLE_CHANGED_" + itemId.ToUpper(), OnUpdateVarItem, true);
         }
     }
@@ -147,6 +146,7 @@ public class WorldVariableLink : MonoBehaviour
         // What is left after stripping the prefix is the upper-cased item id used as the message
         // suffix.
         string itemId = message.Type.Replace("WORLD_VARIABLE_CHANGED_", string.Empty);
+        itemId = availableItems.Find(id => id.ToUpper() == itemId);
         Debug.Log("parsing for: " + itemId);
         WorldVariableData<int> data = (WorldVariableData<int>) message.Data;
         int amount = InventoryMaintainer.Instance.GetConsumableCount(itemId);

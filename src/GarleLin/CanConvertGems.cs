@@ -32,9 +32,8 @@ namespace GarleLin
             // coins needed to full purchase
             int requiredCoins = productPrice - playerCoins;
 
-            // Strict comparison: with price 100, 40 coins and rate 10, six gems cover 60 but fail
-            // the test, so seven are needed.
-            if (requiredCoins < (playerGems * conversionPrice))
+            // With price 100, 40 coins and rate 10, six gems cover the 60 coins missing.
+            if (requiredCoins <= (playerGems * conversionPrice))
             {
                 Fsm.Event(trueEvent);
             }

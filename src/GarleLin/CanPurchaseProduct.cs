@@ -21,8 +21,7 @@ namespace GarleLin
             int price = iapObject.virtualPrice[0].amount;
             int curr = DBManager.GetFunds("coins");
 
-            // Strict: a price equal to the balance takes the false event.
-            if (price < curr)
+            if (price <= curr)
             {
                 Fsm.Event(trueEvent);
             }

@@ -12,8 +12,7 @@ namespace GarleLin {
         {
             get
             {
-				// Despite the name, this is true once the variable reaches the requirement.
-				return DarkTonic.CoreGameKit.WorldVariableTracker.GetWorldVariable(variableName).CurrentIntValue >= requirement;
+				return DarkTonic.CoreGameKit.WorldVariableTracker.GetWorldVariable(variableName).CurrentIntValue < requirement;
             }
         }
 	}

@@ -25,7 +25,7 @@ namespace GarleLin
             if (currItem.type == IAPType.consumableVirtual)
             {
                 string[] splitStr = itemId.Value.Split ('_');
-                WorldVariableLink.Instance.UpdateWorldVariable (splitStr [0] + "|" + splitStr [1], true);
+                WorldVariableLink.Instance.UpdateWorldVariable (splitStr [0] + "|" + splitStr [1], false);
             }
             // Balances are pushed last so they show the funds after the purchase.
             WorldVariableLink.Instance.UpdateWorldVariable ("Coins|" + DBManager.GetFunds ("Coins"), true);

@@ -28,6 +28,7 @@ namespace Game.Tests
         {
             var actorPrefab = Prefab("SwordActor");
             actorPrefab.AddComponent<Actor>().actorClass = Class(5, 20);
+            new GameObject("Glow").transform.SetParent(actorPrefab.transform);
             var sword = Prefab("sword").AddComponent<UpgradeableItem>();
             (sword.ID, sword.rarity, sword.actorPrefab) = (1u, ScriptableObject.CreateInstance<ItemRarity>(), actorPrefab.transform);
             var db = ScriptableObject.CreateInstance<ItemDatabase>();
@@ -89,6 +90,13 @@ namespace Game.Tests
         {
             string updated = null;
             MessageDispatcher.AddListener("ACTOR_ITEM_UPDATED", m => updated = (string)m.Data);
+            hero.gameObject.tag = "Player";
+            var effect = Make<EquipAccessoryEffect>("Effect", ("actorTag", "Player"), ("indicator", Make<SpriteRenderer>("Indicator")));
+            var heroUI = GameObject.Find("TristanUI");
+            heroUI.SetActive(false);
+            EngineHost.Frames(1);
+            effect.LoadVFX();  // waits for the hero's screen, where nothing is worn yet
+            heroUI.SetActive(true);
             Reward("sword", 1);
             Assert.Equal("sword", collection.items[0].name);
             Assert.True(EngineHost.Get<RectTransform>(rewardUI, "newItem").gameObject.activeSelf);
@@ -104,6 +112,10 @@ namespace Game.Tests
             menu.Equip();
             Assert.Null(collection.items[0]);
             Assert.Equal(10f + 7f, hero.actorClass.GetAttribute("attack").Value);
+            // The worn sword's effect moves under the effect object and the indicator goes.
+            effect.LoadVFX();
+            EngineHost.Frames(2);
+            Assert.Equal((1, false), (effect.transform.childCount, EngineHost.Get<SpriteRenderer>(effect, "indicator").enabled));
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using DarkTonic.CoreGameKit;
 using DoozyUI;
@@ -136,10 +137,19 @@ namespace Game.Tests
             Assert.Equal("Active", State(blocker));
             Assert.Equal(2, WorldVariableTracker.GetWorldVariable("Stars").CurrentIntValue);
             Assert.False(gate.CanUnlockNow);
+            // A map chunk behind the same star requirement builds its icons only once it holds.
+            var chunk = Make<MadWorldVariableRequirement>("Chunk", ("requirement", 3), ("variableName", "Stars")).gameObject.AddComponent<MadMapChunk>();
+            EngineHost.Set(chunk, "nodes", new List<MadMapNode> { Make<MadMapNode>("ChunkNode") });
+            EngineHost.Set(chunk, "lockedIcon", Prefab<MadIcon>("iconStates", "Locked"));
+            (chunk.configuration, chunk.configurationGroup) = (MadLevelConfiguration.GetActive(), MadLevelConfiguration.GetActive().FindGroupByName("C").id);
+            chunk.Generate();
+            Assert.Equal(0, chunk.transform.childCount);
 
             Complete("F2", 1);
             fsm.Enter(new SetWorldVariableStars());
             Assert.True(gate.CanUnlockNow);
+            chunk.Generate();
+            Assert.Equal("C1", chunk.GetIcon("C1").level.name);
             // Then the blocker's graph unlocks the level.
             fsm.Enter(new MadUnlockLevel { levelName = "C1", isSetAsFresh = true });
             blocker.LoadData(gate);

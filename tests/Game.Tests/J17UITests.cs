@@ -60,6 +60,10 @@ namespace Game.Tests
             shown.ClickButton("No");
             Assert.Equal("NO", fsm.Fsm.LastEvent.Name);
             Assert.False(shown.isVisible);
+            // ShowNotification's two-button notification has both buttons.
+            Make<ShowNotification>("Notify", ("notificationName", "Confirm")).Show();
+            UIManager.Notifications[^1].ClickButton("Button2");
+            Assert.False(UIManager.Notifications[^1].isVisible);
         }
 
         [Fact]

@@ -77,18 +77,21 @@ namespace Game.Tests
         public void FundsChecksAndGemConversion()
         {
             Catalogue(100, 6);
-            Assert.Equal(N, Ev(new CanPurchaseProduct { productId = "skin_a", trueEvent = Y, falseEvent = N }));
+            var canPurchase = new CanPurchaseProduct { productId = "skin_a", trueEvent = Y, falseEvent = N };
+            Assert.Equal(Y, Ev(canPurchase));
             Assert.Equal(Y, Ev(new CheckSufficientFunds { productID = "skin_a", successEvent = Y, failedEvent = N }));
-            // 60 coins missing at 10 a gem: 6 gems are not enough, 7 are.
+            DBManager.SetFunds("coins", 99);
+            Assert.Equal(N, Ev(canPurchase));
+            // 60 coins missing at 10 a gem: 6 gems are enough, 5 are not.
             DBManager.SetFunds("coins", 40);
             var convert = new CanConvertGems { productId = "skin_a", trueEvent = Y, falseEvent = N };
-            Assert.Equal(N, Ev(convert));
-            DBManager.SetFunds("gems", 7);
             Assert.Equal(Y, Ev(convert));
+            DBManager.SetFunds("gems", 5);
+            Assert.Equal(N, Ev(convert));
             DBManager.SetFunds("coins", 65);
             var count = Run(new GetGemCountToConvert { productId = "skin_a" });
             Run(new ConvertGemsToCoins { gemsNeeded = count.gemsNeeded });
-            Assert.Equal((4, 105, 3), (count.gemsNeeded.Value, Coins, DBManager.GetFunds("gems")));
+            Assert.Equal((4, 105, 1), (count.gemsNeeded.Value, Coins, DBManager.GetFunds("gems")));
         }
 
         [Fact]

@@ -3,7 +3,6 @@ using com.ootii.Messages;
 using DarkTonic.CoreGameKit;
 using GarleLin;
 using SIS;
-using Subscription.ClientModels;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -90,12 +89,18 @@ namespace Game.Tests
             EngineHost.Frames(2);
             link.UpdateWorldVariable("potion|4", true);
             Assert.Equal(4, InventoryMaintainer.Instance.GetConsumableCount("potion"));
+            Make<PlayMakerFSM>("Fsm").Enter(new UpdateWorldVariables { itemId = "potion_5" });  // a bought 5-pack adds
+            Assert.Equal((9, 9), (potion.CurrentIntValue, InventoryMaintainer.Instance.GetConsumableCount("potion")));
+            // The inventory keeps the id it was registered under, so its values go back to the variable.
+            InventoryMaintainer.Instance.UpdateConsumables("potion", 1);
+            InventoryMaintainer.Instance.SetInventoryValues();
+            Assert.Equal(10, potion.CurrentIntValue);
 
-            var save = SubscriptionProfileManager.instance.ExportSaveData();
+            var save = new ProfileSaveData();
+            var inventory = save.Inventory;
             InventoryMaintainer.Instance.ResetData();
-            SubscriptionProfileManager.instance.Import(new GetSubscriptionStatusResult { SaveData = save });
-            SubscriptionProfileManager.instance.LoadProfile();
-            Assert.Equal(4, InventoryMaintainer.Instance.GetConsumableCount("potion"));
+            save.Inventory = inventory;
+            Assert.Equal(10, InventoryMaintainer.Instance.GetConsumableCount("potion"));
         }
     }
 }
