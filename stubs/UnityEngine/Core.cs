@@ -135,15 +135,16 @@ namespace UnityEngine
 
     public enum KeyCode { None, Escape, Space, Return, Backspace, Tab, LeftArrow, RightArrow, UpArrow, DownArrow, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9, Mouse0, Mouse1 }
 
-    /// <summary>Input: no device here; the host presses keys for the frame it runs next.</summary>
+    /// <summary>Input: no device here; the host presses and releases keys, each seen only in the frame it runs next.</summary>
     public static class Input
     {
-        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-        static int pressedFrame = -1;
-        public static void Press(KeyCode key) { down.Add(key); pressedFrame = Time.frameCount + 1; }
-        public static bool GetKeyDown(KeyCode key) { if (Time.frameCount > pressedFrame) down.Clear(); return down.Contains(key); }
-        /// <summary>No key is released here.</summary>
-        public static bool GetKeyUp(KeyCode key) { return false; }
+        static readonly Dictionary<(KeyCode, bool), int> seenIn = new Dictionary<(KeyCode, bool), int>();
+        public static void Press(KeyCode key) { seenIn[(key, false)] = Time.frameCount + 1; }
+        public static void Release(KeyCode key) { seenIn[(key, true)] = Time.frameCount + 1; }
+        public static bool GetKeyDown(KeyCode key) { return Seen(key, false); }
+        public static bool GetKeyUp(KeyCode key) { return Seen(key, true); }
+        static bool Seen(KeyCode key, bool up) { return seenIn.TryGetValue((key, up), out var frame) && frame == Time.frameCount; }
+        internal static void Clear() { seenIn.Clear(); }
     }
 
     public class AsyncOperation : YieldInstruction

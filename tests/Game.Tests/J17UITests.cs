@@ -123,5 +123,20 @@ namespace Game.Tests
             EngineHost.Seconds(0.2f);
             Assert.True(cells[1].isVisible && cells[3].isVisible && !cells[2].isVisible);
         }
+
+        [Fact]
+        public void TheBackKeyFiresKeyDownWhenPressedAndKeyUpWhenReleased()
+        {
+            var back = Make<KeyboardInputEvent>("BackKey", ("inputKey", KeyCode.Escape));
+            var heard = "";
+            EngineHost.Get<UnityEngine.Events.UnityEvent>(back, "onKeyDown").AddListener(() => heard += "down ");
+            EngineHost.Get<UnityEngine.Events.UnityEvent>(back, "onKeyUp").AddListener(() => heard += "up");
+            Input.Press(KeyCode.Escape);
+            EngineHost.Frames(2);
+            Assert.Equal("down ", heard);
+            Input.Release(KeyCode.Escape);
+            EngineHost.Frames(2);
+            Assert.Equal("down up", heard);
+        }
     }
 }
