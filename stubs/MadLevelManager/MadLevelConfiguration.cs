@@ -1,5 +1,5 @@
 // Stand-in for Mad Level Manager's MadLevelConfiguration: the active level list with its groups, read from
-// data/mad-levels.json (found by walking up from the program's folder) where the plug-in reads its asset.
+// data/mad-levels.json (in the program's own folder) where the plug-in reads its asset.
 // A host may add levels on top with AddLevel; after EngineHost.Reset the file is read afresh.
 using System;
 using System.Collections.Generic;
@@ -52,25 +52,15 @@ namespace MadLevelManager
             {
                 active = CreateInstance<MadLevelConfiguration>();
                 active.name = "mad-levels";
-                active.Read(FindDataFile());
+                active.Read(Resources.DataFile("mad-levels.json"));
                 MadLevel.Forget();
             }
             return active;
         }
 
-        static string FindDataFile()
-        {
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                var path = Path.Combine(dir.FullName, "data", "mad-levels.json");
-                if (File.Exists(path)) return path;
-            }
-            return null;
-        }
-
         void Read(string path)
         {
-            if (path == null) { Debug.LogWarning("Mad Level Manager: data/mad-levels.json not found, no levels configured"); return; }
+            if (!File.Exists(path)) { Debug.LogWarning("Mad Level Manager: data/mad-levels.json not found, no levels configured"); return; }
             using var doc = JsonDocument.Parse(File.ReadAllText(path));
             foreach (var g in doc.RootElement.GetProperty("groups").EnumerateArray())
             {

@@ -87,25 +87,14 @@ namespace SIS
         {
             if (instance != null && instance != this) return;
             instance = this;
-            var path = DataFile("sis-products.json");
-            if (path == null) { Debug.LogWarning("IAPManager: data/sis-products.json not found; the catalogue is empty."); return; }
+            var path = Resources.DataFile("sis-products.json");
+            if (!File.Exists(path)) { Debug.LogWarning("IAPManager: data/sis-products.json not found; the catalogue is empty."); return; }
             var options = new JsonSerializerOptions { IncludeFields = true, PropertyNameCaseInsensitive = true };
             options.Converters.Add(new JsonStringEnumConverter());
             var catalogue = JsonSerializer.Deserialize<Catalogue>(File.ReadAllText(path), options);
             currencies = catalogue.currencies ?? new List<IAPCurrency>();
             foreach (var group in catalogue.groups ?? new List<IAPGroup>())
                 foreach (var item in group.items) AddProduct(group.name, item);
-        }
-
-        /// <summary>data/&lt;file&gt; in the nearest folder above the running program that holds it.</summary>
-        internal static string DataFile(string file)
-        {
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                var path = Path.Combine(dir.FullName, "data", file);
-                if (File.Exists(path)) return path;
-            }
-            return null;
         }
 
         /// <summary>For the host: adds (or replaces) a product in a group of the catalogue, making the group if needed.</summary>

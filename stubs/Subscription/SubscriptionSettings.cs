@@ -35,7 +35,7 @@ namespace Subscription
 
         static SubscriptionSettings Load()
         {
-            var path = DataFile("subscription-settings.json");
+            var path = Resources.DataFile("subscription-settings.json");
             if (path == null)
             {
                 Debug.LogWarning("SubscriptionSettings: data/subscription-settings.json not found; using empty settings.");
@@ -44,17 +44,6 @@ namespace Subscription
             var options = new JsonSerializerOptions { IncludeFields = true, PropertyNameCaseInsensitive = true };
             options.Converters.Add(new JsonStringEnumConverter());
             return JsonSerializer.Deserialize<SubscriptionSettings>(File.ReadAllText(path), options);
-        }
-
-        /// <summary>data/&lt;file&gt; in the nearest folder above the running program that holds it.</summary>
-        internal static string DataFile(string file)
-        {
-            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                var path = Path.Combine(dir.FullName, "data", file);
-                if (File.Exists(path)) return path;
-            }
-            return null;
         }
     }
 }

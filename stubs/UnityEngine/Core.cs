@@ -168,5 +168,7 @@ namespace UnityEngine
             return Assets.Where(p => p.Key == path || p.Key.StartsWith(path.TrimEnd('/') + "/")).Select(p => p.Value).OfType<T>().ToArray();
         }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
+        /// <summary>For the stand-ins: a plug-in's settings file, which the build copies beside the program under data/.</summary>
+        internal static string DataFile(string file) { return Path.Combine(AppContext.BaseDirectory, "data", file); }
     }
 }
