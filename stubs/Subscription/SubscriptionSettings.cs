@@ -1,6 +1,6 @@
 // Stand-in for the Subscription SDK's settings asset: lets the game's scripts run here without the plug-in.
-// SubscriptionSettings.Instance loads data/subscription-settings.json (where the SDK reads its asset), again after
-// EngineHost.Reset; a test may change its fields. The APK url points at this machine.
+// SubscriptionSettings.Instance loads data/subscription-settings.json (where the SDK reads its asset; a missing file
+// throws), again after EngineHost.Reset; a test may change its fields. The APK url points at this machine.
 using System;
 using System.IO;
 using System.Text.Json;
@@ -36,11 +36,6 @@ namespace Subscription
         static SubscriptionSettings Load()
         {
             var path = Resources.DataFile("subscription-settings.json");
-            if (path == null)
-            {
-                Debug.LogWarning("SubscriptionSettings: data/subscription-settings.json not found; using empty settings.");
-                return CreateInstance<SubscriptionSettings>();
-            }
             var options = new JsonSerializerOptions { IncludeFields = true, PropertyNameCaseInsensitive = true };
             options.Converters.Add(new JsonStringEnumConverter());
             return JsonSerializer.Deserialize<SubscriptionSettings>(File.ReadAllText(path), options);
