@@ -84,6 +84,4 @@ namespace DG.Tweening
 
 namespace DG.Tweening.Plugins.Options
 {
-    /// <summary>Options of vector tweens (only this namespace is named by the game).</summary>
-    public struct VectorOptions { public bool snapping; }
 }

@@ -35,9 +35,6 @@ namespace DG.Tweening
         internal bool playing = true, started, complete, killed;
         internal float delayElapsed, elapsed;
 
-        /// <summary>For the host: whether the tween is alive, playing and not yet complete.</summary>
-        public bool IsPlaying() { return !killed && playing && !complete; }
-
         internal abstract void Startup();
         internal abstract void Apply(int loop, float t);
 
@@ -189,8 +186,6 @@ namespace DG.Tweening
             if (!tweens.Contains(tween)) tweens.Add(tween);
             return tween;
         }
-
-        internal static IEnumerable<Tween> Live { get { return tweens.Where(t => !t.killed); } }
 
         internal static void Step(bool late)
         {

@@ -22,13 +22,8 @@ namespace DoozyUI
         }
 
         Data data = new Data();
-        public string prefabName { get { return data.prefabName; } }
         public string title { get { return data.title; } }
         public string message { get { return data.message; } }
-        public Sprite icon { get { return data.icon; } }
-        public float lifetime { get { return data.lifetime; } }
-        public string[] buttonNames { get { return data.buttonNames; } }
-        public string[] buttonTexts { get { return data.buttonTexts; } }
         /// <summary>Shown now (a queued one is not yet; a hidden one no longer).</summary>
         public bool isVisible { get; private set; }
         public bool wasHidden { get; private set; }

@@ -78,4 +78,4 @@ namespace Devdog.InventoryPro
 }
 
 // The game's scripts name this namespace in using lines only.
-namespace Devdog.General { static class NamespaceInUse { } }
+namespace Devdog.General { }

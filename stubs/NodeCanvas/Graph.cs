@@ -13,7 +13,6 @@ namespace NodeCanvas.Framework
     {
         T GetValue<T>(string varName);
         void SetValue(string varName, object value);
-        void AddVariable(string varName, object value);
     }
 
     /// <summary>Variables by name. SetValue adds a variable that is not there yet.</summary>
@@ -26,10 +25,6 @@ namespace NodeCanvas.Framework
             return variables.TryGetValue(varName, out var v) && v is T t ? t : default(T);
         }
         public void SetValue(string varName, object value) { variables[varName] = value; }
-        public void AddVariable(string varName, object value)
-        {
-            if (!variables.ContainsKey(varName)) variables[varName] = value;
-        }
     }
 
     public abstract class BBParameter
@@ -97,7 +92,6 @@ namespace NodeCanvas.Framework
             set { bb = value; }
         }
 
-        public void StartBehaviour() { StartBehaviour(null); }
         public void StartBehaviour(Action<bool> callback)
         {
             isRunning = true;

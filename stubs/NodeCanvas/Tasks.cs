@@ -79,7 +79,6 @@ namespace NodeCanvas.Framework
 
         public Status status { get; private set; }
         public bool isRunning { get { return status == Status.Running; } }
-        public float elapsedTime { get { return (isRunning ? Time.time : endTime) - startTime; } }
 
         protected virtual void OnExecute() { }
         protected virtual void OnUpdate() { }
@@ -108,11 +107,6 @@ namespace NodeCanvas.Framework
         {
             if (!isRunning) return;
             Finish(success ? Status.Success : Status.Failure);
-        }
-
-        public void Interrupt()
-        {
-            if (isRunning) Finish(Status.Resting);
         }
 
         void Finish(Status result)
@@ -153,7 +147,6 @@ namespace NodeCanvas.Framework
             yieldFrame = Time.frameCount;
         }
 
-        public void Enable(GameObject agent, IBlackboard blackboard = null) { Enable(agent != null ? agent.transform : null, blackboard); }
         public void Enable(Component agent, IBlackboard blackboard = null)
         {
             Bind(agent, blackboard);
@@ -163,15 +156,6 @@ namespace NodeCanvas.Framework
             OnEnable();
         }
 
-        public void Disable()
-        {
-            if (!isActive) return;
-            isActive = false;
-            if (ownerSystem != null) ownerSystem.listeners.Remove(this);
-            OnDisable();
-        }
-
-        public bool CheckCondition(GameObject agent, IBlackboard blackboard = null) { return CheckCondition(agent != null ? agent.transform : null, blackboard); }
         public bool CheckCondition(Component agent = null, IBlackboard blackboard = null)
         {
             if (agent != null || blackboard != null || !isActive) Enable(agent, blackboard);

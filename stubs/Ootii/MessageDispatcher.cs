@@ -11,8 +11,6 @@ namespace com.ootii.Messages
     public interface IMessage
     {
         string Type { get; set; }
-        object Sender { get; set; }
-        object Recipient { get; set; }
         object Data { get; set; }
         float Delay { get; set; }
     }

@@ -32,7 +32,6 @@ namespace HutongGames.PlayMaker
     [Serializable]
     public class Fsm
     {
-        public string Name = "FSM";
         [SerializeField] FsmVariables variables = new FsmVariables();
         readonly List<FsmStateAction> actions = new List<FsmStateAction>();
 
@@ -46,12 +45,6 @@ namespace HutongGames.PlayMaker
         public GameObject GameObject { get { return Owner == null ? null : Owner.gameObject; } }
         public FsmVariables Variables { get { return variables; } }
         public FsmString GetFsmString(string name) { return variables.GetFsmString(name); }
-
-        public GameObject GetOwnerDefaultTarget(FsmOwnerDefault ownerDefault)
-        {
-            if (ownerDefault == null) return null;
-            return ownerDefault.OwnerOption == OwnerDefaultOption.UseOwner ? GameObject : ownerDefault.GameObject.Value;
-        }
 
         public void Event(FsmEvent fsmEvent) { if (fsmEvent != null) SentEvents.Add(fsmEvent); }
         public void Event(string eventName) { if (!string.IsNullOrEmpty(eventName)) Event(FsmEvent.GetFsmEvent(eventName)); }
@@ -114,6 +107,5 @@ namespace HutongGames.PlayMaker
         public virtual void OnLateUpdate() { }
         public virtual void OnExit() { }
         public void Finish() { Finished = true; }
-        public Coroutine StartCoroutine(IEnumerator routine) { return Fsm.Owner.StartCoroutine(routine); }
     }
 }

@@ -20,8 +20,6 @@ public class PlayMakerFSM : MonoBehaviour
 
     /// <summary>Host: enters these actions as the active state (Fsm.Enter).</summary>
     public void Enter(params FsmStateAction[] actions) { Fsm.Enter(actions); }
-    /// <summary>Host: leaves the active state (OnExit on its actions).</summary>
-    public void Exit() { Fsm.Exit(); }
 
     void Update() { Fsm.Update(); }
     void LateUpdate() { Fsm.LateUpdate(); }

@@ -191,12 +191,5 @@ namespace frame8.Logic.Misc.Visual.UI.ScrollRectItemsAdapter
     {
         public event Action SnappingStarted;
         public event Action SnappingEndedOrCancelled;
-
-        /// <summary>For the host: a drag was released, the list snaps (it already sits on an item here).</summary>
-        public void Snap()
-        {
-            SnappingStarted?.Invoke();
-            SnappingEndedOrCancelled?.Invoke();
-        }
     }
 }

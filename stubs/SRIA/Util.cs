@@ -17,17 +17,6 @@ namespace frame8.ScrollRectItemsAdapter.Util
         public bool expanded;
         public float nonExpandedSize;
         public float expandFactor = 2f;
-
-        /// <summary>The item was clicked: asks for the other size and, if granted, flips expanded.</summary>
-        public void OnClicked()
-        {
-            if (sizeChangesHandler == null) return;
-            var rt = (RectTransform)transform;
-            float size = expanded ? nonExpandedSize : nonExpandedSize * expandFactor;
-            if (!sizeChangesHandler.HandleSizeChangeRequest(rt, size)) return;
-            expanded = !expanded;
-            sizeChangesHandler.OnExpandedStateChanged(rt, expanded);
-        }
     }
 }
 
@@ -43,18 +32,12 @@ namespace frame8.ScrollRectItemsAdapter.Util.Drawer
 
 namespace frame8.Logic.Misc.Visual.UI.MyScrollRect
 {
-    /// <summary>Only this namespace is named by the game.</summary>
-    public class MyScrollRectView : ScrollRect { }
 }
 
 namespace frame8.Logic.Misc.Visual.UI.ScrollRectItemsAdapter.HandlingDragFromOutside
 {
-    /// <summary>Only this namespace is named by the game.</summary>
-    public class ScrollRectDragHandler : MonoBehaviour { }
 }
 
 namespace frame8.Logic.Misc.Other.Extensions
 {
-    /// <summary>Only this namespace is named by the game.</summary>
-    public static class UnityObjectExtensions { }
 }

@@ -257,8 +257,6 @@ namespace SimpleJSON
 
         public JSONData(string aData) { m_Data = aData ?? ""; }
         public JSONData(int aData) { AsInt = aData; }
-        public JSONData(float aData) { AsFloat = aData; }
-        public JSONData(double aData) { AsDouble = aData; }
         public JSONData(bool aData) { AsBool = aData; }
         internal static JSONData Literal(string token) { var d = new JSONData(token); d.literal = true; return d; }
 

@@ -43,5 +43,4 @@ namespace Subscription.ClientModels.Raw
 namespace Subscription.UI
 {
     // The SDK's UI is not stood in: callers import this namespace but use nothing from it.
-    internal static class NoUI { }
 }

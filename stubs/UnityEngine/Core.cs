@@ -46,12 +46,7 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
         public static void LogWarningFormat(string format, params object[] args) { Write("Warning: ", string.Format(format, args)); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogError(object message, Object context) { Write("Error: ", message); }
         public static void LogException(Exception e) { Write("Exception: ", e); }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void DrawRay(Vector3 a, Vector3 d) { }
-        public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
     }
 
     public static class PlayerPrefs
@@ -80,10 +75,8 @@ namespace UnityEngine
 
         static T Get<T>(string key, T fallback) { return Values.TryGetValue(key, out var v) && v is T t ? t : fallback; }
         public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-        public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
         public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
         public static void SetInt(string key, int value) { Values[key] = value; }
-        public static void SetFloat(string key, float value) { Values[key] = value; }
         public static void SetString(string key, string value) { Values[key] = value; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { Values.Remove(key); }
@@ -102,8 +95,6 @@ namespace UnityEngine
         /// <summary>Where saved files go; the host may point it elsewhere.</summary>
         public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "GameData");
         public static bool isPlaying { get { return true; } }
-        public static string version { get; set; } = "1.0";
-        public static string identifier { get; set; } = "com.game";
         /// <summary>Urls asked to open, for the host to read.</summary>
         public static readonly List<string> OpenedUrls = new List<string>();
         public static void OpenURL(string url) { OpenedUrls.Add(url); Debug.Log("OpenURL " + url); }
@@ -152,7 +143,6 @@ namespace UnityEngine
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
         internal void Finish() { progress = 1f; isDone = true; completed?.Invoke(this); }
     }
@@ -162,11 +152,6 @@ namespace UnityEngine
         /// <summary>Assets under their Resources path, put there by the host.</summary>
         public static readonly Dictionary<string, Object> Assets = new Dictionary<string, Object>();
         public static T Load<T>(string path) where T : Object { return Assets.TryGetValue(path, out var o) ? o as T : null; }
-        public static Object Load(string path) { return Load<Object>(path); }
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            return Assets.Where(p => p.Key == path || p.Key.StartsWith(path.TrimEnd('/') + "/")).Select(p => p.Value).OfType<T>().ToArray();
-        }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
         /// <summary>For the stand-ins: a plug-in's settings file, which the build copies beside the program under data/.</summary>
         internal static string DataFile(string file) { return Path.Combine(AppContext.BaseDirectory, "data", file); }

@@ -63,7 +63,6 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(int sceneBuildIndex) { LoadScene(NameOf(sceneBuildIndex), LoadSceneMode.Single); }
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { LoadScene(NameOf(sceneBuildIndex), mode); }
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
             GetActiveScene();
@@ -82,8 +81,6 @@ namespace UnityEngine.SceneManagement
             sceneLoaded?.Invoke(scene, mode);
         }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(NameOf(sceneBuildIndex), LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) { return LoadSceneAsync(NameOf(sceneBuildIndex), mode); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             var op = new AsyncOperation();
@@ -102,11 +99,7 @@ namespace UnityEngine.SceneManagement
             });
         }
         public static bool UnloadScene(string sceneName) { return Unload(GetSceneByName(sceneName)); }
-        public static bool UnloadScene(int index) { return Unload(GetSceneByBuildIndex(index)); }
         public static bool UnloadScene(Scene scene) { return Unload(scene); }
-        public static AsyncOperation UnloadSceneAsync(string sceneName) { return Done(Unload(GetSceneByName(sceneName))); }
-        public static AsyncOperation UnloadSceneAsync(int index) { return Done(Unload(GetSceneByBuildIndex(index))); }
-        public static AsyncOperation UnloadSceneAsync(Scene scene) { return Done(Unload(scene)); }
         static AsyncOperation Done(bool ok) { if (!ok) return null; var op = new AsyncOperation(); op.Finish(); return op; }
         static bool Unload(Scene scene)
         {

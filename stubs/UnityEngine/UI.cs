@@ -12,10 +12,9 @@ namespace UnityEngine.EventSystems
     public class BaseEventData { }
     public class PointerEventData : BaseEventData
     {
-        public Vector2 position { get; set; }
     }
     public interface IEventSystemHandler { }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IPointerClickHandler : IEventSystemHandler { }
     public class EventSystem : UIBehaviour
     {
         public static EventSystem current { get; set; }
@@ -31,8 +30,6 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
-        public virtual Material material { get; set; }
-        public RectTransform rectTransform { get { return (RectTransform)transform; } }
     }
     public class MaskableGraphic : Graphic { }
     public class Image : MaskableGraphic
@@ -41,33 +38,26 @@ namespace UnityEngine.UI
         public Sprite sprite { get; set; }
         public Sprite overrideSprite { get { return sprite; } set { sprite = value; } }
         public float fillAmount { get; set; } = 1f;
-        public Type type { get; set; }
     }
     public class Text : MaskableGraphic
     {
         public virtual string text { get; set; } = "";
         public int fontSize { get; set; } = 14;
-        public TextAnchor alignment { get; set; }
-        public float preferredWidth { get { return (text ?? "").Length * fontSize * 0.5f; } }
-        public float preferredHeight { get { return fontSize; } }
     }
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
-        public virtual void Select() { EventSystem.current?.SetSelectedGameObject(gameObject); }
         public bool IsInteractable() { return interactable && isActiveAndEnabled; }
     }
     public class Button : Selectable, IPointerClickHandler
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-        public void OnPointerClick(PointerEventData eventData) { if (IsInteractable()) onClick.Invoke(); }
     }
     public class Toggle : Selectable, IPointerClickHandler
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
-        public Graphic graphic;
         ToggleGroup groupField;
         bool on;
         public ToggleGroup group
@@ -106,7 +96,6 @@ namespace UnityEngine.UI
         public bool vertical { get; set; } = true;
         public Vector2 velocity { get; set; }
         Vector2 position;
-        public Vector2 normalizedPosition { get { return position; } set { if (position == value) return; position = value; onValueChanged.Invoke(value); } }
         public void StopMovement() { velocity = Vector2.zero; }
     }
     public class GraphicRaycaster : BaseRaycaster { }
@@ -123,14 +112,9 @@ namespace UnityEngine.UI
     {
         public RectOffset padding { get; set; } = new RectOffset();
     }
-    public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
-    {
-        public float spacing { get; set; }
-    }
     public class GridLayoutGroup : LayoutGroup
     {
         public enum Constraint { Flexible, FixedColumnCount, FixedRowCount }
-        public enum Axis { Horizontal, Vertical }
         public Vector2 cellSize { get; set; } = new Vector2(100, 100);
         public Vector2 spacing { get; set; }
         public Constraint constraint { get; set; }
@@ -146,8 +130,5 @@ namespace UnityEngine
     {
         public int left, right, top, bottom;
         public RectOffset() { }
-        public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
-        public int horizontal { get { return left + right; } }
-        public int vertical { get { return top + bottom; } }
     }
 }

@@ -168,5 +168,5 @@ namespace plyGame.Data
 }
 
 // The game's scripts name these namespaces in using lines only.
-namespace plyGame.UI { static class NamespaceInUse { } }
-namespace plyBloxUI { static class NamespaceInUse { } }
+namespace plyGame.UI { }
+namespace plyBloxUI { }
