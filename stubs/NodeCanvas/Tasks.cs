@@ -74,7 +74,6 @@ namespace NodeCanvas.Framework
     /// </summary>
     public abstract class ActionTask : Task
     {
-        float startTime, endTime;
         int startFrame;
 
         public Status status { get; private set; }
@@ -90,7 +89,6 @@ namespace NodeCanvas.Framework
             if (isRunning) return status;
             Bind(agent, blackboard);
             status = Status.Running;
-            startTime = Time.time;
             startFrame = Time.frameCount;
             TaskRunner.Add(this);
             OnExecute();
@@ -112,7 +110,6 @@ namespace NodeCanvas.Framework
         void Finish(Status result)
         {
             status = result;
-            endTime = Time.time;
             TaskRunner.running.Remove(this);
             OnStop();
         }

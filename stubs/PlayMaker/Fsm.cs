@@ -1,7 +1,6 @@
 // Stand-in for PlayMaker's Fsm, FsmStateAction, FsmEvent and FsmTime: no graph runs here; the host enters a
 // state's actions on a PlayMakerFSM, the host's frames update them, and the events sent are kept for it to read.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

@@ -70,16 +70,6 @@ namespace HutongGames.PlayMaker
         public static implicit operator FsmGameObject(GameObject value) { return new FsmGameObject(value); }
     }
 
-    public enum OwnerDefaultOption { UseOwner, SpecifyGameObject }
-
-    /// <summary>A target that is the FSM's own GameObject unless another is specified (Fsm.GetOwnerDefaultTarget).</summary>
-    [Serializable]
-    public class FsmOwnerDefault
-    {
-        public OwnerDefaultOption OwnerOption;
-        public FsmGameObject GameObject = new FsmGameObject();
-    }
-
     /// <summary>An FSM's variables by name. Find* answers null for an unknown name; Get* adds it (as the FSM's
     /// editor would declare it) and keeps it, so the host can declare and set variables.</summary>
     [Serializable]

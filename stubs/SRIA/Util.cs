@@ -16,7 +16,6 @@ namespace frame8.ScrollRectItemsAdapter.Util
         public ISizeChangesHandler sizeChangesHandler;
         public bool expanded;
         public float nonExpandedSize;
-        public float expandFactor = 2f;
     }
 }
 

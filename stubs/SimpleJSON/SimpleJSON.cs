@@ -36,16 +36,6 @@ namespace SimpleJSON
             get { double d; return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? (int)d : 0; }
             set { SetLiteral(value.ToString(CultureInfo.InvariantCulture)); }
         }
-        public virtual float AsFloat
-        {
-            get { return (float)AsDouble; }
-            set { SetLiteral(value.ToString("R", CultureInfo.InvariantCulture)); }
-        }
-        public virtual double AsDouble
-        {
-            get { double d; return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : 0.0; }
-            set { SetLiteral(value.ToString("R", CultureInfo.InvariantCulture)); }
-        }
         public virtual bool AsBool
         {
             get { bool b; return bool.TryParse(Value, out b) ? b : !string.IsNullOrEmpty(Value) && Value != "0"; }

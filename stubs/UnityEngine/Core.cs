@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -65,8 +64,7 @@ namespace UnityEngine
                     if (File.Exists(FilePath))
                     {
                         foreach (var pair in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(FilePath)))
-                            values[pair.Key] = pair.Value.ValueKind == JsonValueKind.String ? pair.Value.GetString()
-                                : pair.Value.ValueKind == JsonValueKind.Object ? (object)pair.Value.GetProperty("f").GetSingle() : pair.Value.GetInt32();
+                            values[pair.Key] = pair.Value.ValueKind == JsonValueKind.String ? pair.Value.GetString() : (object)pair.Value.GetInt32();
                     }
                 }
                 return values;
@@ -84,8 +82,7 @@ namespace UnityEngine
         public static void Save()
         {
             Directory.CreateDirectory(Application.persistentDataPath);
-            // Floats are saved as {"f": value}, so a whole-number float comes back a float, not an int.
-            File.WriteAllText(FilePath, JsonSerializer.Serialize(Values.ToDictionary(p => p.Key, p => p.Value is float f ? new { f } : p.Value)));
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
         }
     }
 

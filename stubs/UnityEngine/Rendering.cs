@@ -5,10 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Shader : Object
-    {
-    }
-
     public class Texture : Object { public int width { get; set; } public int height { get; set; } }
     public class Texture2D : Texture { public Texture2D(int width, int height) { this.width = width; this.height = height; } }
 
@@ -22,9 +18,6 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
-        public Material(Material source) { shader = source.shader; foreach (var p in source.props) props[p.Key] = p.Value; }
-        public Shader shader { get; set; }
-        public Color GetColor(string name) { return props.TryGetValue(name, out var v) && v is Color c ? c : Color.white; }
         public void SetColor(string name, Color value) { props[name] = value; }
         public void SetTextureOffset(string name, Vector2 value) { props[name + "_ST"] = value; }
     }
@@ -44,7 +37,6 @@ namespace UnityEngine
     {
         readonly MaterialPropertyBlock block = new MaterialPropertyBlock();
         public bool enabled { get; set; } = true;
-        public Material sharedMaterial { get; set; }
         public void GetPropertyBlock(MaterialPropertyBlock properties) { block.CopyTo(properties); }
         public void SetPropertyBlock(MaterialPropertyBlock properties) { if (properties == null) block.Clear(); else properties.CopyTo(block); }
     }
@@ -79,8 +71,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        /// <summary>The last state asked to play and the triggers set, for the host to read.</summary>
-        public string PlayedState { get; private set; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public bool GetBool(string name) { return parameters.TryGetValue(name, out var v) && v is bool b && b; }
         public void SetTrigger(string name) { parameters[name] = true; }
@@ -89,12 +79,6 @@ namespace UnityEngine
     }
 
 
-    public enum ForceMode2D { Force, Impulse }
-    public class Rigidbody2D : Component
-    {
-        public Vector2 velocity { get; set; }
-        public float mass { get; set; } = 1f;
-    }
     public class Collider2D : Behaviour
     {
     }

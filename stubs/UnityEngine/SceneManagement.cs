@@ -56,7 +56,6 @@ namespace UnityEngine.SceneManagement
         public static Scene GetSceneAt(int index) { return loadedScenes[index]; }
         public static Scene GetSceneByName(string name) { return loadedScenes.FirstOrDefault(s => s.name == name); }
         public static Scene GetSceneByPath(string path) { return loadedScenes.FirstOrDefault(s => s.path == path || path.EndsWith("/" + s.name + ".unity")); }
-        public static Scene GetSceneByBuildIndex(int index) { return loadedScenes.FirstOrDefault(s => s.buildIndex == index); }
 
         static Scene NewScene(string name, int index) { return new Scene { handle = ++nextHandle, name = name, buildIndex = index }; }
         static string NameOf(int index) { return index >= 0 && index < BuildScenes.Count ? BuildScenes[index] : throw new ArgumentException("Scene index " + index + " is not in the build settings"); }
@@ -100,7 +99,6 @@ namespace UnityEngine.SceneManagement
         }
         public static bool UnloadScene(string sceneName) { return Unload(GetSceneByName(sceneName)); }
         public static bool UnloadScene(Scene scene) { return Unload(scene); }
-        static AsyncOperation Done(bool ok) { if (!ok) return null; var op = new AsyncOperation(); op.Finish(); return op; }
         static bool Unload(Scene scene)
         {
             if (!scene.isLoaded) return false;

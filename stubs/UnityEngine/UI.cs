@@ -13,14 +13,9 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
     }
-    public interface IEventSystemHandler { }
-    public interface IPointerClickHandler : IEventSystemHandler { }
     public class EventSystem : UIBehaviour
     {
-        public static EventSystem current { get; set; }
         public int pixelDragThreshold { get; set; } = 10;
-        public GameObject currentSelectedGameObject { get; private set; }
-        public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
     }
     public class BaseRaycaster : UIBehaviour { }
 }
@@ -34,7 +29,6 @@ namespace UnityEngine.UI
     public class MaskableGraphic : Graphic { }
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite { get; set; }
         public Sprite overrideSprite { get { return sprite; } set { sprite = value; } }
         public float fillAmount { get; set; } = 1f;
@@ -49,12 +43,10 @@ namespace UnityEngine.UI
         public bool interactable { get; set; } = true;
         public bool IsInteractable() { return interactable && isActiveAndEnabled; }
     }
-    public class Button : Selectable, IPointerClickHandler
+    public class Button : Selectable
     {
-        [Serializable] public class ButtonClickedEvent : UnityEvent { }
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
     }
-    public class Toggle : Selectable, IPointerClickHandler
+    public class Toggle : Selectable
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
@@ -95,7 +87,6 @@ namespace UnityEngine.UI
         public bool horizontal { get; set; } = true;
         public bool vertical { get; set; } = true;
         public Vector2 velocity { get; set; }
-        Vector2 position;
         public void StopMovement() { velocity = Vector2.zero; }
     }
     public class GraphicRaycaster : BaseRaycaster { }
