@@ -1,5 +1,5 @@
-// Stand-in for DoozyUI's UINotification: a shown notification with its title, message, icon, buttons and
-// callbacks for the host to read; a button click (ClickButton, as the player would) calls its callback and hides
+// Stand-in for DoozyUI's UINotification: a shown notification with its title and message for the host to read,
+// and its buttons' callbacks; a button click (ClickButton, as the player would) calls its callback and hides
 // it; it hides by itself after its lifetime (unscaled seconds, -1 for never) and is then destroyed.
 using System;
 using DG.Tweening;

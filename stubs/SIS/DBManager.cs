@@ -96,8 +96,6 @@ namespace SIS
             Changed();
         }
 
-        /// <summary>For the host: the ids of every owned product.</summary>
-
         /// <summary>Selected product ids per catalogue group.</summary>
         public static Dictionary<string, List<string>> GetAllSelected()
         {

@@ -1,6 +1,5 @@
 // Stand-in for SimpleJSON's nodes (JSONNode, JSONClass, JSONData, JSONLazyCreator): lets the game's scripts run here without the plug-in.
-// JSONArray is the project's own file (src/SimpleJSON/JSONArray.cs); it is built on these and made at run time by name,
-// so this folder also builds while that file is out of the build. Parsing and writing JSON are done for real.
+// JSONArray is the project's own file (src/SimpleJSON/JSONArray.cs), built on these. Parsing and writing JSON are done for real.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
