@@ -1,5 +1,5 @@
-// Stand-in for DoozyUI's UINotification: a shown notification with its title, message, icon, buttons and
-// callbacks for the host to read; a button click (ClickButton, as the player would) calls its callback and hides
+// Stand-in for DoozyUI's UINotification: a shown notification with its title and message for the host to read,
+// and its buttons' callbacks; a button click (ClickButton, as the player would) calls its callback and hides
 // it; it hides by itself after its lifetime (unscaled seconds, -1 for never) and is then destroyed.
 using System;
 using DG.Tweening;
@@ -22,13 +22,8 @@ namespace DoozyUI
         }
 
         Data data = new Data();
-        public string prefabName { get { return data.prefabName; } }
         public string title { get { return data.title; } }
         public string message { get { return data.message; } }
-        public Sprite icon { get { return data.icon; } }
-        public float lifetime { get { return data.lifetime; } }
-        public string[] buttonNames { get { return data.buttonNames; } }
-        public string[] buttonTexts { get { return data.buttonTexts; } }
         /// <summary>Shown now (a queued one is not yet; a hidden one no longer).</summary>
         public bool isVisible { get; private set; }
         public bool wasHidden { get; private set; }

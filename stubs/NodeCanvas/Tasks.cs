@@ -74,12 +74,10 @@ namespace NodeCanvas.Framework
     /// </summary>
     public abstract class ActionTask : Task
     {
-        float startTime, endTime;
         int startFrame;
 
         public Status status { get; private set; }
         public bool isRunning { get { return status == Status.Running; } }
-        public float elapsedTime { get { return (isRunning ? Time.time : endTime) - startTime; } }
 
         protected virtual void OnExecute() { }
         protected virtual void OnUpdate() { }
@@ -91,7 +89,6 @@ namespace NodeCanvas.Framework
             if (isRunning) return status;
             Bind(agent, blackboard);
             status = Status.Running;
-            startTime = Time.time;
             startFrame = Time.frameCount;
             TaskRunner.Add(this);
             OnExecute();
@@ -110,15 +107,9 @@ namespace NodeCanvas.Framework
             Finish(success ? Status.Success : Status.Failure);
         }
 
-        public void Interrupt()
-        {
-            if (isRunning) Finish(Status.Resting);
-        }
-
         void Finish(Status result)
         {
             status = result;
-            endTime = Time.time;
             TaskRunner.running.Remove(this);
             OnStop();
         }
@@ -153,7 +144,6 @@ namespace NodeCanvas.Framework
             yieldFrame = Time.frameCount;
         }
 
-        public void Enable(GameObject agent, IBlackboard blackboard = null) { Enable(agent != null ? agent.transform : null, blackboard); }
         public void Enable(Component agent, IBlackboard blackboard = null)
         {
             Bind(agent, blackboard);
@@ -163,15 +153,6 @@ namespace NodeCanvas.Framework
             OnEnable();
         }
 
-        public void Disable()
-        {
-            if (!isActive) return;
-            isActive = false;
-            if (ownerSystem != null) ownerSystem.listeners.Remove(this);
-            OnDisable();
-        }
-
-        public bool CheckCondition(GameObject agent, IBlackboard blackboard = null) { return CheckCondition(agent != null ? agent.transform : null, blackboard); }
         public bool CheckCondition(Component agent = null, IBlackboard blackboard = null)
         {
             if (agent != null || blackboard != null || !isActive) Enable(agent, blackboard);

@@ -1,6 +1,5 @@
 // Stand-in for SimpleJSON's nodes (JSONNode, JSONClass, JSONData, JSONLazyCreator): lets the game's scripts run here without the plug-in.
-// JSONArray is the project's own file (src/SimpleJSON/JSONArray.cs); it is built on these and made at run time by name,
-// so this folder also builds while that file is out of the build. Parsing and writing JSON are done for real.
+// JSONArray is the project's own file (src/SimpleJSON/JSONArray.cs), built on these. Parsing and writing JSON are done for real.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -35,16 +34,6 @@ namespace SimpleJSON
         {
             get { double d; return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? (int)d : 0; }
             set { SetLiteral(value.ToString(CultureInfo.InvariantCulture)); }
-        }
-        public virtual float AsFloat
-        {
-            get { return (float)AsDouble; }
-            set { SetLiteral(value.ToString("R", CultureInfo.InvariantCulture)); }
-        }
-        public virtual double AsDouble
-        {
-            get { double d; return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : 0.0; }
-            set { SetLiteral(value.ToString("R", CultureInfo.InvariantCulture)); }
         }
         public virtual bool AsBool
         {
@@ -257,8 +246,6 @@ namespace SimpleJSON
 
         public JSONData(string aData) { m_Data = aData ?? ""; }
         public JSONData(int aData) { AsInt = aData; }
-        public JSONData(float aData) { AsFloat = aData; }
-        public JSONData(double aData) { AsDouble = aData; }
         public JSONData(bool aData) { AsBool = aData; }
         internal static JSONData Literal(string token) { var d = new JSONData(token); d.literal = true; return d; }
 

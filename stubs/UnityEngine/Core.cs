@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -46,12 +45,7 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
         public static void LogWarningFormat(string format, params object[] args) { Write("Warning: ", string.Format(format, args)); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogError(object message, Object context) { Write("Error: ", message); }
         public static void LogException(Exception e) { Write("Exception: ", e); }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void DrawRay(Vector3 a, Vector3 d) { }
-        public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
     }
 
     public static class PlayerPrefs
@@ -70,8 +64,7 @@ namespace UnityEngine
                     if (File.Exists(FilePath))
                     {
                         foreach (var pair in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(FilePath)))
-                            values[pair.Key] = pair.Value.ValueKind == JsonValueKind.String ? pair.Value.GetString()
-                                : pair.Value.ValueKind == JsonValueKind.Object ? (object)pair.Value.GetProperty("f").GetSingle() : pair.Value.GetInt32();
+                            values[pair.Key] = pair.Value.ValueKind == JsonValueKind.String ? pair.Value.GetString() : (object)pair.Value.GetInt32();
                     }
                 }
                 return values;
@@ -80,10 +73,8 @@ namespace UnityEngine
 
         static T Get<T>(string key, T fallback) { return Values.TryGetValue(key, out var v) && v is T t ? t : fallback; }
         public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-        public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
         public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
         public static void SetInt(string key, int value) { Values[key] = value; }
-        public static void SetFloat(string key, float value) { Values[key] = value; }
         public static void SetString(string key, string value) { Values[key] = value; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { Values.Remove(key); }
@@ -91,8 +82,7 @@ namespace UnityEngine
         public static void Save()
         {
             Directory.CreateDirectory(Application.persistentDataPath);
-            // Floats are saved as {"f": value}, so a whole-number float comes back a float, not an int.
-            File.WriteAllText(FilePath, JsonSerializer.Serialize(Values.ToDictionary(p => p.Key, p => p.Value is float f ? new { f } : p.Value)));
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
         }
     }
 
@@ -102,8 +92,6 @@ namespace UnityEngine
         /// <summary>Where saved files go; the host may point it elsewhere.</summary>
         public static string persistentDataPath { get; set; } = Path.Combine(Path.GetTempPath(), "GameData");
         public static bool isPlaying { get { return true; } }
-        public static string version { get; set; } = "1.0";
-        public static string identifier { get; set; } = "com.game";
         /// <summary>Urls asked to open, for the host to read.</summary>
         public static readonly List<string> OpenedUrls = new List<string>();
         public static void OpenURL(string url) { OpenedUrls.Add(url); Debug.Log("OpenURL " + url); }
@@ -135,15 +123,16 @@ namespace UnityEngine
 
     public enum KeyCode { None, Escape, Space, Return, Backspace, Tab, LeftArrow, RightArrow, UpArrow, DownArrow, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9, Mouse0, Mouse1 }
 
-    /// <summary>Input: no device here; the host presses keys for the frame it runs next.</summary>
+    /// <summary>Input: no device here; the host presses and releases keys, each seen only in the frame it runs next.</summary>
     public static class Input
     {
-        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-        static int pressedFrame = -1;
-        public static void Press(KeyCode key) { down.Add(key); pressedFrame = Time.frameCount + 1; }
-        public static bool GetKeyDown(KeyCode key) { if (Time.frameCount > pressedFrame) down.Clear(); return down.Contains(key); }
-        /// <summary>No key is released here.</summary>
-        public static bool GetKeyUp(KeyCode key) { return false; }
+        static readonly Dictionary<(KeyCode, bool), int> seenIn = new Dictionary<(KeyCode, bool), int>();
+        public static void Press(KeyCode key) { seenIn[(key, false)] = Time.frameCount + 1; }
+        public static void Release(KeyCode key) { seenIn[(key, true)] = Time.frameCount + 1; }
+        public static bool GetKeyDown(KeyCode key) { return Seen(key, false); }
+        public static bool GetKeyUp(KeyCode key) { return Seen(key, true); }
+        static bool Seen(KeyCode key, bool up) { return seenIn.TryGetValue((key, up), out var frame) && frame == Time.frameCount; }
+        internal static void Clear() { seenIn.Clear(); }
     }
 
     public class AsyncOperation : YieldInstruction
@@ -151,7 +140,6 @@ namespace UnityEngine
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
         internal void Finish() { progress = 1f; isDone = true; completed?.Invoke(this); }
     }
@@ -161,11 +149,8 @@ namespace UnityEngine
         /// <summary>Assets under their Resources path, put there by the host.</summary>
         public static readonly Dictionary<string, Object> Assets = new Dictionary<string, Object>();
         public static T Load<T>(string path) where T : Object { return Assets.TryGetValue(path, out var o) ? o as T : null; }
-        public static Object Load(string path) { return Load<Object>(path); }
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            return Assets.Where(p => p.Key == path || p.Key.StartsWith(path.TrimEnd('/') + "/")).Select(p => p.Value).OfType<T>().ToArray();
-        }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
+        /// <summary>For the stand-ins: a plug-in's settings file, which the build copies beside the program under data/.</summary>
+        internal static string DataFile(string file) { return Path.Combine(AppContext.BaseDirectory, "data", file); }
     }
 }
