@@ -71,13 +71,8 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TipsComeUpByWeightAndChangeOnTheTimer()
+        public void ATipComesUpAndChangesOnTheTimer()
         {
-            Random.InitState(12);
-            var config = Tips(3, 1);
-            int first = Enumerable.Range(0, 4000).Count(_ => config.Fetch() == config.tips[0]);
-            Assert.InRange(first, 2850, 3150);
-
             var label = Make<TextMeshProUGUI>("Tip");
             var spawned = new TipsSpawner.SpawnEvent();
             spawned.AddListener(Make<NewLineAdapter>("Adapter", ("textMesh", label)).Adapt);

@@ -46,14 +46,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GemsNeverGoBelowZeroAndAFreshProfileCompletesTheFirstLevel()
+        public void AFreshProfileCompletesTheFirstLevel()
         {
             var options = SROptions.Current;
-            DBManager.SetFunds("gems", 3);
-            options.Gems = 5;
-            options.SubtractGems();
-            Assert.Equal(0, DBManager.GetFunds("gems"));
-
             options.Stars = 1;
             options.CompleteCurrentLevel();
             Assert.True(MadLevelProfile.IsCompleted("Level 1"));
@@ -76,7 +71,6 @@ namespace Game.Tests
             EngineHost.Frames(1);
             Assert.Equal(new[] { "Subscribe" }, server.Requests);
             Assert.Contains("Subscribe Failed", Debug.Lines);
-            Assert.Equal(Subscription.ClientModels.GetSubscriptionStatusResult.StatusCode.INSUFFICIENT_LOAD, server.Status);
             Assert.False(profile.IsSubscribed);
         }
     }

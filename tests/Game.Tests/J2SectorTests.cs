@@ -95,6 +95,8 @@ namespace Game.Tests
             Assert.True(On(0, "westBlocker") && On(0, "eastBlocker") && !On(0, "entryTrigger"));
 
             new StartPlaying { currentSector = 5 }.Execute(bb, bb);
+            new CreateWave { currentSector = 4 }.Execute(bb, bb);  // the wave flow switches sector 2's spawn points on
+            Assert.True(points[2].gameObject.activeSelf);
             new FinishWave { currentSector = 5 }.Execute(bb, bb);
             Assert.True(On(2, "westBlocker") && !On(2, "eastBlocker") && !points[2].gameObject.activeSelf);
 
