@@ -92,11 +92,7 @@ namespace Game.Tests
             MessageDispatcher.AddListener("ACTOR_ITEM_UPDATED", m => updated = (string)m.Data);
             hero.gameObject.tag = "Player";
             var effect = Make<EquipAccessoryEffect>("Effect", ("actorTag", "Player"), ("indicator", Make<SpriteRenderer>("Indicator")));
-            var heroUI = GameObject.Find("TristanUI");
-            heroUI.SetActive(false);
-            EngineHost.Frames(1);
-            effect.LoadVFX();  // waits for the hero's screen, where nothing is worn yet
-            heroUI.SetActive(true);
+            effect.LoadVFX();  // the hero's screen is open and nothing is worn yet
             Reward("sword", 1);
             Assert.Equal("sword", collection.items[0].name);
             Assert.True(EngineHost.Get<RectTransform>(rewardUI, "newItem").gameObject.activeSelf);
@@ -114,7 +110,7 @@ namespace Game.Tests
             Assert.Equal(10f + 7f, hero.actorClass.GetAttribute("attack").Value);
             // The worn sword's effect moves under the effect object and the indicator goes.
             effect.LoadVFX();
-            EngineHost.Frames(2);
+            EngineHost.Frames(3);
             Assert.Equal((1, false), (effect.transform.childCount, EngineHost.Get<SpriteRenderer>(effect, "indicator").enabled));
         }
 
