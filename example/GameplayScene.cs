@@ -21,6 +21,12 @@ public class GameplayScene
     public Blackboard blackboard;
     public Transform playerSpawnPoint, allySpawnPoint;
 
+    /// <summary>Runs one of the flow graph's tasks on the scene's blackboard and prints its status.</summary>
+    public void Run(ActionTask task)
+    {
+        Debug.LogFormat("{0}: {1}", task.GetType().Name, task.Execute(blackboard, blackboard));
+    }
+
     /// <summary>Builds the scene; forceTristan sets the inspector's forced choice of Tristan.</summary>
     public static GameplayScene Build(bool forceTristan = false)
     {
@@ -100,7 +106,7 @@ public class GameplayScene
     }
 
     /// <summary>An inactive prefab with the given components.</summary>
-    static GameObject Prefab(string name, params System.Type[] components)
+    internal static GameObject Prefab(string name, params System.Type[] components)
     {
         var go = new GameObject(name);
         go.SetActive(false);

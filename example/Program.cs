@@ -1,7 +1,6 @@
 using System.IO;
 using BehaviorDesigner.Runtime;
 using DarkTonic.CoreGameKit;
-using NodeCanvas.Framework;
 using UnityEngine;
 
 /// <summary>
@@ -17,10 +16,10 @@ public static class Program
         if (args.Length > 0) PlayerPrefs.SetString(LaLunaPlayerPrefKeys.SelectedCharacter, args[0]);
 
         var scene = GameplayScene.Build();
-        Run(new InitializeGame(), scene);
-        Run(new SpawnPlayer(), scene);
-        Run(new EnablePlayerControls { enableControls = true }, scene);
-        Run(new EnableAlly { isAllyActive = true }, scene);
+        scene.Run(new InitializeGame());
+        scene.Run(new SpawnPlayer());
+        scene.Run(new EnablePlayerControls { enableControls = true });
+        scene.Run(new EnableAlly { isAllyActive = true });
 
         var player = GameObject.FindObjectsOfType<PlayerAttack>()[0];
         var ally = GameObject.FindObjectsOfType<BehaviorTree>()[0];
@@ -30,11 +29,5 @@ public static class Program
             ((Transform)ally.GetVariable("Target").GetValue()).name, string.Join(",", ally.SentEvents));
         SectorRun.Run(scene);
         Results.Play(scene, 12, 30, 2);
-    }
-
-    static void Run(ActionTask task, GameplayScene scene)
-    {
-        var status = task.Execute(scene.blackboard, scene.blackboard);
-        Debug.LogFormat("{0}: {1}", task.GetType().Name, status);
     }
 }

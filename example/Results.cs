@@ -83,11 +83,11 @@ public class Results
     {
         var r = Build(scene, starsEarned);
         var gameTime = new BBParameter<float> { name = "GameTime" };
-        Run(new TrackTime { totalGameTime = gameTime, ignoreLastRecordedTime = true }, scene);
+        scene.Run(new TrackTime { totalGameTime = gameTime, ignoreLastRecordedTime = true });
         for (int i = 0; i < kills; i++) { scene.gameManager.CountEnemyKill(); EngineHost.Seconds(0.5f); }
         scene.gameManager.CountCoinsEarned(coins);
-        Run(new TrackTime { totalGameTime = gameTime }, scene);
-        Run(new UpdateGameScore(), scene);
+        scene.Run(new TrackTime { totalGameTime = gameTime });
+        scene.Run(new UpdateGameScore());
         Debug.LogFormat("results: score {0}, killed {1}, coins {2}", r.data.score.text, r.data.killed.text, r.data.coins.text);
 
         r.fsm.Enter(new TweenResultVariableAction { resultVariableTweener = r.counter.gameObject, onCompleteEvent = FsmEvent.GetFsmEvent("COUNTED") });
@@ -102,7 +102,7 @@ public class Results
             Debug.LogFormat("{0}: shown {1}", star.name, UIManager.IsVisible(star.name));
         }
         Debug.LogFormat("results FSM events: {0}", string.Join(", ", r.fsm.Fsm.SentEvents));
-        Run(new FirebaseResultsTrack { totalGameTime = gameTime }, scene);
+        scene.Run(new FirebaseResultsTrack { totalGameTime = gameTime });
 
         r.pauseEvents.Pause();
         r.pause.PauseOn();
@@ -119,9 +119,4 @@ public class Results
     }
 
     static TextMeshProUGUI Text(string name) { return new GameObject(name).AddComponent<TextMeshProUGUI>(); }
-
-    static void Run(ActionTask task, GameplayScene scene)
-    {
-        Debug.LogFormat("{0}: {1}", task.GetType().Name, task.Execute(scene.blackboard, scene.blackboard));
-    }
 }

@@ -69,7 +69,7 @@ public static class SectorRun
         EngineHost.Set(manager, "specialEnemySpawner", Component<SpecialEnemySpawnHandler>(manager.gameObject,
             ("specialEnemyWaveSet", Set("Special", new[] { bat, wraith, bat }, new[] { ghoul, bat, ghoul }))));
 
-        var nightmare = Prefab("Nightmare", typeof(Killable), typeof(NPCStatsLoader), typeof(KillableListenerEvent), typeof(MinionSpawner));
+        var nightmare = GameplayScene.Prefab("Nightmare", typeof(Killable), typeof(NPCStatsLoader), typeof(KillableListenerEvent), typeof(MinionSpawner));
         nightmare.GetComponent<Killable>().listener = nightmare.GetComponent<KillableListenerEvent>();
         nightmare.GetComponent<MinionSpawner>().typeToSpawn = bat;
         Listen(nightmare.GetComponent<KillableListenerEvent>(), "onDeath", manager.ProgressMiniboss);
@@ -87,28 +87,28 @@ public static class SectorRun
     {
         Build(scene);
         var bb = scene.blackboard;
-        Task(new RefreshSector(), bb);
-        Task(new LoadEnvironment { environmentLoader = new BBParameter<EnvironmentLoader> { name = "environmentLoader" } }, bb);
+        scene.Run(new RefreshSector());
+        scene.Run(new LoadEnvironment { environmentLoader = new BBParameter<EnvironmentLoader> { name = "environmentLoader" } });
         var environment = bb.GetValue<EnvironmentLoader>("environmentLoader");
         Debug.LogFormat("environment: background {0}, moon on {1}", environment.BG[0].sprite.name, environment.isMoonEnabled);
         for (int sector = 0; sector < 3; sector++)
         {
             bb.SetValue("isWaveCompleted", false);
-            Task(new StartPlaying { currentSector = sector }, bb);
-            Task(new ShowAreaLabel { currentSector = sector }, bb);
+            scene.Run(new StartPlaying { currentSector = sector });
+            scene.Run(new ShowAreaLabel { currentSector = sector });
             Debug.LogFormat("{0}; walls {1}", GameObject.FindObjectOfType<TMPro.TextMeshProUGUI>().text, Walls());
-            if (new GameConditionSector { currentSector = sector, sectorMultiple = 3, targetValue = 2 }.CheckCondition(bb, bb)) Miniboss(bb, sector);
+            if (new GameConditionSector { currentSector = sector, sectorMultiple = 3, targetValue = 2 }.CheckCondition(bb, bb)) Miniboss(scene, sector);
             else
             {
-                Task(new LoadWave(), bb);
-                Task(new CreateWave { currentSector = sector }, bb);
+                scene.Run(new LoadWave());
+                scene.Run(new CreateWave { currentSector = sector });
                 while (!bb.GetValue<bool>("isWaveCompleted") && Time.time < 60) Fight();
                 Debug.LogFormat("isWaveCompleted {0}", bb.GetValue<bool>("isWaveCompleted"));
             }
-            Task(new FinishWave { currentSector = sector }, bb);
+            scene.Run(new FinishWave { currentSector = sector });
             Debug.LogFormat("walls {0}", Walls());
         }
-        foreach (var task in new ActionTask[] { new StartRefresh(), new RefreshSector(), new ResetPosition(), new EndRefresh() }) Task(task, bb);
+        foreach (var task in new ActionTask[] { new StartRefresh(), new RefreshSector(), new ResetPosition(), new EndRefresh() }) scene.Run(task);
         Debug.LogFormat("walls {0}", Walls());
     }
 
@@ -125,10 +125,11 @@ public static class SectorRun
         }
     }
 
-    static void Miniboss(Blackboard bb, int sector)
+    static void Miniboss(GameplayScene scene, int sector)
     {
+        var bb = scene.blackboard;
         var spawn = new SpawnMiniboss { currentSector = sector, sectorAmount = 3, minibossAmount = 1, minibossReference = new BBParameter<Transform> { name = "miniboss" } };
-        Task(spawn, bb);
+        scene.Run(spawn);
         var boss = bb.GetValue<Transform>("miniboss");
         var minions = boss.GetComponent<MinionSpawner>();
         Listen(boss.GetComponent<KillableListenerEvent>(), "onDeath", minions.DestroyAllMinions);
@@ -167,14 +168,9 @@ public static class SectorRun
         return string.Join(" ", blockers.Select((b, i) => $"{i}:{On(b, "westBlocker", "W")}{On(b, "eastBlocker", "E")}{On(b, "entryTrigger", "T")}"));
     }
 
-    static void Task(ActionTask task, Blackboard bb)
-    {
-        Debug.LogFormat("{0}: {1}", task.GetType().Name, task.Execute(bb, bb));
-    }
-
     static EnemyConfig Enemy(string name, int vit, int damage, UnityEngine.Events.UnityAction onDeath)
     {
-        var prefab = Prefab(name, typeof(Killable), typeof(NPCStatsLoader), typeof(KillableListenerEvent));
+        var prefab = GameplayScene.Prefab(name, typeof(Killable), typeof(NPCStatsLoader), typeof(KillableListenerEvent));
         var listener = prefab.GetComponent<KillableListenerEvent>();
         prefab.GetComponent<Killable>().listener = listener;
         Listen(listener, "onDeath", onDeath);
@@ -184,14 +180,6 @@ public static class SectorRun
     static void Listen(object target, string field, UnityEngine.Events.UnityAction call)
     {
         EngineHost.Get<UnityEngine.Events.UnityEvent>(target, field).AddListener(call);
-    }
-
-    static GameObject Prefab(string name, params System.Type[] components)
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        foreach (var type in components) go.AddComponent(type);
-        return go;
     }
 
     static T Component<T>(GameObject go, params (string field, object value)[] fields) where T : Component
