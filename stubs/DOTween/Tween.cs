@@ -171,8 +171,6 @@ namespace DG.Tweening
             return tween;
         }
 
-        /// <summary>For the host: how many tweens are alive and playing.</summary>
-
         internal static T Track<T>(T tween) where T : Tween
         {
             if (updater == null)

@@ -86,7 +86,6 @@ namespace UnityEngine
         }
     }
 
-
     public static class Application
     {
         /// <summary>Where saved files go; the host may point it elsewhere.</summary>

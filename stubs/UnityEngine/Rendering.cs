@@ -78,7 +78,6 @@ namespace UnityEngine
         public bool IsTriggerSet(string name) { return GetBool(name); }
     }
 
-
     public class Collider2D : Behaviour
     {
     }
