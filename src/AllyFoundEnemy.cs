@@ -58,12 +58,13 @@ public class AllyFoundEnemy : Conditional
 
     /// <summary>
     /// Returns the first enemy in range in list order, which is not always the nearest. Destroyed
-    /// enemies in the list throw.
+    /// enemies in the list are passed over.
     /// </summary>
     Transform GetNearEnemy()
     {
         foreach (GameObject enemy in enemies)
         {
+            if (enemy == null) continue;
             currentEnemy = enemy.transform;
             currentDistance = Vector2.Distance(transform.position, currentEnemy.transform.position);
             if (currentDistance < aggroDistance.Value)

@@ -34,8 +34,8 @@ public class CharacterStatsDisplay : MonoBehaviour
 
 
     /// <summary>
-    /// Meant to block overlapping refreshes. It is read in RefreshStatsDisplay and cleared when the
-    /// coroutine ends.
+    /// Blocks overlapping refreshes. It is set in RefreshStatsDisplay and cleared when the
+    /// coroutine ends or the display is disabled.
     /// </summary>
     private Coroutine coRefreshStatsDisplay = null;
 
@@ -74,8 +74,14 @@ public class CharacterStatsDisplay : MonoBehaviour
     {
         if (coRefreshStatsDisplay == null)
         {
-            StartCoroutine(CoRefreshStatsDisplay(actor));
+            coRefreshStatsDisplay = StartCoroutine(CoRefreshStatsDisplay(actor));
         }           
+    }
+
+    private void OnDisable()
+    {
+        // A disabled object's coroutines stop, so the refresh it guarded has ended.
+        coRefreshStatsDisplay = null;
     }
 
     private IEnumerator CoRefreshStatsDisplay(plyGame.Actor actor)

@@ -52,7 +52,9 @@ public class FindNearestAttackArea : Action
         attackAreas.Clear();
         attackAreas.AddRange(finder.attackAreas);
 
-        // Starts from index 0, so an empty list throws here.
+        // Starts from index 0; with no areas there is nothing to pick.
+        if (attackAreas.Count == 0)
+            return TaskStatus.Failure;
         int nearest = 0;
         float distance;
         // Squared distance is enough for comparing and avoids the square root; for example,

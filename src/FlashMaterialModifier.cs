@@ -44,11 +44,11 @@ public class FlashMaterialModifier : MonoBehaviour
     private string fillColorProperty = "_FillColor";
 	
 	/// <summary>
-	/// A second Flash starts another coroutine and overwrites the handle, so InterruptEffect only
-	/// stops the latest one.
+	/// A second Flash interrupts the one still running before it starts.
 	/// </summary>
 	public void Flash()
 	{
+        InterruptEffect();
         if (isInstant)
         {
             flashRoutine = StartCoroutine(InstantFlashRoutine());
@@ -94,16 +94,15 @@ public class FlashMaterialModifier : MonoBehaviour
 			internalTimer += Time.deltaTime;
 			
 			float value = 0f;
-            // PingPong follows global Time.time, not the timer, so the loop ends at whatever frame
-            // the wave first falls to 0.1 or below. The duration argument does not change the
-            // length.
-            value = Mathf.PingPong(Time.time * timeMultiplier, fillAmount);
+            // PingPong follows this flash's own timer, and the loop ends once the duration has
+            // passed.
+            value = Mathf.PingPong(internalTimer * timeMultiplier, fillAmount);
 
             myRend.SetMaterialPropertyFloatValue(fillPhaseProperty, value);
 			
 			yield return new WaitForEndOfFrame();
 
-			if(value <= 0.1f)
+			if(internalTimer >= duration)
 				break;
 		}
 		myRend.SetMaterialPropertyFloatValue(fillPhaseProperty, 0f);

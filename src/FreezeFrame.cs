@@ -56,7 +56,7 @@ public class FreezeFrame : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Stopping here leaves Time.timeScale at the frozen value.
+	/// Stops the running freeze and puts Time.timeScale back to 1.
 	/// </summary>
 	public void InterruptFreezeFrame ()
 	{
@@ -64,6 +64,7 @@ public class FreezeFrame : MonoBehaviour
 			return;
 		
 		StopCoroutine(coApplyFreezeFrame);
+		Time.timeScale = 1f;
 		coApplyFreezeFrame = null;
 	}
 }

@@ -49,10 +49,10 @@ public class GameManager : MonoSingleton<GameManager> {
 
     public bool HasLoadedPlayers {
         get {
-            // FindWithTag returns null when no object has the tag, and calling GetComponent on
-            // that throws. The bool test below only covers a missing component.
-            var tristanChecker = GameObject.FindWithTag("TristanID").GetComponent<GenericChecker>();
-            var maliaChecker = GameObject.FindWithTag("MaliaID").GetComponent<GenericChecker>();
+            // FindWithTag returns null when no object has the tag; the bool test below then
+            // fails as it does for a missing component.
+            var tristanChecker = GameObject.FindWithTag("TristanID")?.GetComponent<GenericChecker>();
+            var maliaChecker = GameObject.FindWithTag("MaliaID")?.GetComponent<GenericChecker>();
 
             var hasLoaded = tristanChecker && maliaChecker && tristanChecker.IsChecked && maliaChecker.IsChecked;
 

@@ -39,5 +39,7 @@ public class GetGemCountToConvert : FsmStateAction
         Debug.Log("GetGemCount | gemsNeeded " + gemCount);
         gemsNeeded.Value = gemCount;
         confirmMessage.Value = "Not enough coins! Buy " + iapObject.title + " with additional " + gemCount + " gems?";
+        Fsm.Event(finishedEvent);
+        Finish();
     }
 }

@@ -30,6 +30,7 @@ public class HideElementAction : FsmStateAction
 
     public override void OnEnter()
     {
+        isExecuted = false;
         // A zero or negative delay hides in the same frame as entry.
         if (delay.Value <= 0.0f) {
             Execute();

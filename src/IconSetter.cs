@@ -10,6 +10,12 @@ public class IconSetter : MonoBehaviour
 	public string spriteFsmString;
 	public string priceFsmString;
 	public string reddenFsmBool; 
+	private Color priceColor;
+
+	void Awake()
+	{
+		priceColor = priceText.color;
+	}
 	
 	void OnEnable()
 	{
@@ -34,11 +40,14 @@ public class IconSetter : MonoBehaviour
 			Debug.Log("changing price");
 			priceText.text = shopLink.shopFsm.FsmVariables.FindFsmString(priceFsmString).Value;
 			var redden = shopLink.shopFsm.FsmVariables.FindFsmBool(reddenFsmBool).Value;
-			// The colour is only ever set to red here, never set back, so once the price turns red
-			// it stays red.
+			// Red while the funds fall short, the text's own colour again once they cover the price.
 			if (redden)
 			{
 				priceText.color = shopLink.insuffFundsColor;
+			}
+			else
+			{
+				priceText.color = priceColor;
 			}
 		}
 	}

@@ -8,8 +8,9 @@ public class LockSector : ActionTask
 
 	protected override void OnExecute()
 	{
-        // Offset reaches a neighbour with wrap-around; sector 2 plus offset 1 locks sector 0.
-        MonoSingleton<SectorController>.Instance.BlockSector((currentSector.value + sectorOffset.value)%3, true);
+        // Offset reaches a neighbour with wrap-around; sector 2 plus offset 1 locks sector 0, and
+        // sector 0 plus offset -1 locks sector 2.
+        MonoSingleton<SectorController>.Instance.BlockSector(((currentSector.value + sectorOffset.value)%3 + 3)%3, true);
 		EndAction(true);
 	}
 }

@@ -37,7 +37,9 @@ public class MissionStatus : MonoBehaviour
     {
         int index = 0;
         // Assumes displays has at least as many entries as there are missions in progress, or
-        // indexing throws.
+        // indexing throws. Slots past the missions in progress are hidden.
+        for (int i = 0; i < displays.Length; i++)
+            displays[i].gameObject.SetActive(i < inProgressList.Count);
         foreach (var mission in inProgressList)
         {
             displays[index].DisplayStatus(mission, isInGameDisplay);

@@ -15,10 +15,10 @@ public class PlayerHandler : MonoBehaviour {
 	}
 	
     /// <summary>
-    /// Each tap starts its own timer, so an earlier tap's timer can hide the arm before a later
-    /// tap's 0.3 seconds are up.
+    /// Each tap restarts the timer, so the arm stays out 0.3 seconds after the latest tap.
     /// </summary>
     public void OnTapAttack(){
+        StopAllCoroutines();
         arm.SetActive(true);
         StartCoroutine(EnableDisableWeapon());
     }

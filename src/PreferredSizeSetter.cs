@@ -36,13 +36,13 @@ public class PreferredSizeSetter : MonoBehaviour
     }
 
     /// <summary>
-    /// Zero on all four sizes, so the layout system sizes the element from its content again.
+    /// -1 (unused) on all four sizes, so the layout system sizes the element from its content again.
     /// </summary>
     public void ClearSize()
     {
-        layoutElement.preferredWidth = 0;
-        layoutElement.preferredHeight = 0;
-        layoutElement.minHeight = 0;
-        layoutElement.minWidth = 0;
+        layoutElement.preferredWidth = -1;
+        layoutElement.preferredHeight = -1;
+        layoutElement.minHeight = -1;
+        layoutElement.minWidth = -1;
     }
 }

@@ -30,6 +30,7 @@ public class ShowElementAction : FsmStateAction
 
     public override void OnEnter()
     {
+        isExecuted = false;
         // A zero or negative delay shows in the same frame as entry.
         if (delay.Value <= 0.0f) {
             Execute();

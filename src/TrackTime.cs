@@ -16,8 +16,8 @@ public class TrackTime : ActionTask
 	protected override void OnExecute()
 	{
         // Resetting first makes this call add about zero seconds, discarding the time since the
-        // previous call.
-        if(ignoreLastRecordedTime.value == true)
+        // previous call; the first call of a session has no previous call to measure from.
+        if(ignoreLastRecordedTime.value == true || lastRecordedTime == default(DateTime))
         {
             lastRecordedTime = UnbiasedTime.Instance.Now();
         }

@@ -50,8 +50,9 @@ public class TrainingDisplay : MonoBehaviour
     public void RefreshDurationDisplay(TimeSpan remainingTime, float remainingPercent)
     {
         // Hours is the component, not the total, so anything of a day or more loses whole days.
-        // Seconds gets 1 added, so 0 shows as 1.
-        durationText.text = string.Format("<color=#A8DF00>Training</color>\n{0}:{1:D2}:{2:D2}", remainingTime.Hours, remainingTime.Minutes, remainingTime.Seconds + 1);
+        // One second is added first, so 0 shows as 1 and 59 rolls over into the minutes.
+        remainingTime = remainingTime.Add(TimeSpan.FromSeconds(1));
+        durationText.text = string.Format("<color=#A8DF00>Training</color>\n{0}:{1:D2}:{2:D2}", remainingTime.Hours, remainingTime.Minutes, remainingTime.Seconds);
         statusBar.UpdateStatus(remainingPercent, 1);
     }
 

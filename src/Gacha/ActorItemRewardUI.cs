@@ -71,11 +71,13 @@ namespace Gacha
                 }
                 else
                 {
+                    Destroy(item.gameObject);
                     return false;
                 }
             }
             else
             {
+                Destroy(item.gameObject);
                 return false;
             }
         }

@@ -33,6 +33,13 @@ namespace Gacha
             characterUI.OnAddedItem += CharacterUI_ItemEquipped;
         }
 
+        private void OnDisable()
+        {
+            var inventory = SceneSingleton<PlayerInventoryManager>.instance;
+            var characterUI = inventory.GetCharacterUI(characterUIName);
+            characterUI.OnAddedItem -= CharacterUI_ItemEquipped;
+        }
+
         IEnumerator CoStart()
         {
             // Waits one frame so the scene singleton and character UI have run their own setup

@@ -85,14 +85,14 @@ namespace Gacha
 
         public void Equip()
         {
-            // Needs an equip callback; the default of null would throw here.
-            equipCallback.Invoke();        
+            // The callbacks default to null when Show is given none.
+            equipCallback?.Invoke();        
             Hide();
         }
 
         public void Info()
         {
-            infoCallback.Invoke();
+            infoCallback?.Invoke();
             Hide();
         }
 

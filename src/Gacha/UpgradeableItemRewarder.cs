@@ -36,15 +36,17 @@ namespace Gacha
             
             
             // Added only when no inventory and no player inventory record holds this ID, so a
-            // duplicate reward adds nothing.
+            // duplicate reward adds nothing and its copy is destroyed.
             var inventoryItemBase = InventoryManager.Find(item.ID, true);
             if(inventoryItemBase == null)
             {
                 if (SceneSingleton<PlayerInventoryManager>.instance.Exists(item.ID) == false)
                 {
                     InventoryManager.AddItem(item);
+                    return;
                 }
             }            
+            Destroy(item.gameObject);
 
         }
 	}

@@ -83,6 +83,7 @@ namespace GarleLin
         public void UpdatePriceReal(string price)
         {
             isRealCurrency = true;
+            currency = null;
             textMesh.text = price;
         }
 

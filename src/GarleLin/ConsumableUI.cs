@@ -41,7 +41,8 @@ namespace GarleLin
         {
             int amt = 0;
 
-            JSONNode node = DBManager.GetPlayerData(itemId);
+            // The count is kept under the product's requirement entry, as ConsumablePurchaseHandler stores it.
+            JSONNode node = DBManager.GetPlayerData(IAPManager.GetIAPObject(itemId).req.entry);
             if (node != null)
             {
                 amt = node.AsInt;

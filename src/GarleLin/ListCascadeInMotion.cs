@@ -41,8 +41,9 @@ namespace GarleLin
                     .OnInAnimationsFinish.AddListener(() => { GetUIElement(nextElement).Show(false); });
             }
 
-            // The last element's listeners are not cleared first, so each repeated cascade adds
-            // one more OnCascadeComplete call.
+            // The last element's listeners are cleared too, so a repeated cascade completes once.
+            GetUIElement(elements[elements.Count - 1])
+                .OnInAnimationsFinish.RemoveAllListeners();
             GetUIElement(elements[elements.Count - 1]).
                 OnInAnimationsFinish.AddListener(() => { OnCascadeComplete?.Invoke(); });
 
@@ -66,12 +67,11 @@ namespace GarleLin
         {
             elements.Clear();
 
-            // GetComponentsInChildren includes target itself and every descendant, not only the
-            // direct children.
-            var transform = target.GetComponentsInChildren<Transform>();
-            for (int i = 0; i < transform.Length; i++)
+            // Only the direct children of target, in order; each finds its UIElement below itself.
+            var transform = target.transform;
+            for (int i = 0; i < transform.childCount; i++)
             {
-                elements.Add(transform[i].gameObject);
+                elements.Add(transform.GetChild(i).gameObject);
             }
         }
 

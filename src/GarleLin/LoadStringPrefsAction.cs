@@ -20,7 +20,7 @@ namespace GarleLin
             // An empty stored value cannot be told apart from a missing key.
             if (loadedValue == string.Empty)
             {
-                Debug.Log("Prefs entry does not exist " + loadedValue);
+                Debug.Log("Prefs entry does not exist " + keyString.Value);
             }
 
             storeString.Value = loadedValue;

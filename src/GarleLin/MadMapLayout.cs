@@ -157,6 +157,7 @@ namespace GarleLin
             for (int index = 0; index < mapConfig.worlds.Count; index++)
             {                
                 SpawnWorld(mapConfig.worlds[index].groupName, index);
+                this.iconGroups[index].Populate();
             }
 
             SpawnComplete();

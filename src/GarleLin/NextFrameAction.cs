@@ -9,7 +9,7 @@ namespace GarleLin
 
         public override void OnEnter()
         {
-
+            isNextFrame = false;
         }
 
         /// <summary>

@@ -25,10 +25,8 @@ namespace GarleLin {
 				saveData = SingletonMonoBehaviour<SubscriptionProfileManager>.instance.ExportSaveData();
 			}
 
+			// The action finishes when the server's reply arrives, after its event is sent.
 			Subscription.SubscriptionClientAPI.GetSubscriptionStatus (saveData, OnGetSubscriptionStatusSuccess, OnErrorCallback);
-			// Finish runs right after the request is sent. The callbacks fire their events later,
-			// on the finished action.
-			Finish ();
 		}
 
 		void OnGetSubscriptionStatusSuccess (GetSubscriptionStatusResult result)
@@ -38,6 +36,7 @@ namespace GarleLin {
 			if (isSuccessEvent != null) {
 				Fsm.Event(isSuccessEvent);
 			}
+			Finish ();
 		}
 
 		void OnErrorCallback (Subscription.SubscriptionError error)
@@ -54,6 +53,7 @@ namespace GarleLin {
 					Fsm.Event (isFailedEvent);
 				}
 			}
+			Finish ();
 		}
 	}
 }

@@ -12,14 +12,15 @@ namespace GarleLin
         public UnityEvent OnPaused;
         public UnityEvent OnUnPaused;
 
-        void Start()
+        void OnEnable()
         {
             MessageDispatcher.AddListener("GAME_PAUSE", OnGamePause);
             MessageDispatcher.AddListener("GAME_UNPAUSE", OnGameUnPause);
         }
 
         /// <summary>
-        /// Unsubscribing here stops the dispatcher from calling a disabled component.
+        /// Unsubscribing here stops the dispatcher from calling a disabled component; OnEnable
+        /// subscribes again.
         /// </summary>
         void OnDisable()
         {

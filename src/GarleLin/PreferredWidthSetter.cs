@@ -13,8 +13,8 @@ namespace GarleLin
 
         public void ClearPreferredWidth()
         {
-            // 0 stops the width from being preferred in layout.
-            GetComponent<LayoutElement>().preferredWidth = 0;
+            // -1 stops the width from being preferred in layout.
+            GetComponent<LayoutElement>().preferredWidth = -1;
         }
     }
 }

@@ -39,12 +39,11 @@ namespace GarleLin
         }
 
         /// <summary>
-        /// Returns each row to the pool once per dictionary entry, and several upgrade ids can
-        /// point to the same row.
+        /// Returns each row to the pool once, though several upgrade ids can point to the same row.
         /// </summary>
         public void Despawn()
         {
-            foreach (ShopItem shopItem in IAPItems.Values)
+            foreach (ShopItem shopItem in new HashSet<ShopItem>(IAPItems.Values))
             {
                 pool.Despawn(shopItem.transform);
             }

@@ -15,11 +15,12 @@ namespace GarleLin
 
         public override void OnEnter()
         {
-            // With a complete event, that event is sent from the tween's callback.
+            // With a complete event, that event is sent from the tween's callback; without one, the
+            // action finishes there.
             if (onCompleteEvent != null) {
                 resultVariableTweener.Value.GetComponent<WorldVariableResultInt>().Tween(() => {Fsm.Event(onCompleteEvent); });
             } else {
-                resultVariableTweener.Value.GetComponent<WorldVariableResultInt>().Tween();
+                resultVariableTweener.Value.GetComponent<WorldVariableResultInt>().Tween(Finish);
             }
         }
     }

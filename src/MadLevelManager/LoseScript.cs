@@ -14,7 +14,8 @@ public class LoseScript : MonoBehaviour {
 	private void OnGUI() {
         // Needs a camera tagged MainCamera.
         Vector3 pos = Camera.main.WorldToScreenPoint(transform.position);
-        GUI.Label(new Rect(pos.x - 50, pos.y + 100, 100, 50), "Lose");
+        // Screen y runs up from the bottom, GUI y down from the top.
+        GUI.Label(new Rect(pos.x - 50, Screen.height - pos.y + 100, 100, 50), "Lose");
     }
 }
 

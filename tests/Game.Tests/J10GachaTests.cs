@@ -104,6 +104,13 @@ namespace Game.Tests
             Assert.Single(collection.items, i => i != null);
             Assert.Equal((3, 4f, 7f), (sword.currLevel, sword.XP.Value, sword.GetAttribute("attack").Value));
 
+            // A dispatcher switched off and on again reports the worn sword's attack once.
+            var attacks = new List<int>();
+            var dispatcher = Make<AttributeEquippedDispatcher>("AttackBonus", ("attributeIdent", "attack"), ("characterUIName", "Tristan"));
+            dispatcher.OnFoundAttribute.AddListener(attacks.Add);
+            EngineHost.Frames(2);
+            dispatcher.enabled = false;
+            dispatcher.enabled = true;
             slot.TriggerContextMenu();
             menu.Equip();
             Assert.Null(collection.items[0]);
@@ -112,6 +119,8 @@ namespace Game.Tests
             effect.LoadVFX();
             EngineHost.Frames(3);
             Assert.Equal((1, false), (effect.transform.childCount, EngineHost.Get<SpriteRenderer>(effect, "indicator").enabled));
+            EngineHost.Frames(3);
+            Assert.Equal(new[] { 7 }, attacks);
         }
 
         [Fact]

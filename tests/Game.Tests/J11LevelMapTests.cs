@@ -116,6 +116,12 @@ namespace Game.Tests
             Assert.Equal(new[] { true, true, false }, icons[0].GetComponentsInChildren<UIElement>().Select(s => s.isVisible));
             fsm.Enter(isFresh);
             Assert.Equal("OLD", fsm.Fsm.LastEvent.Name);
+
+            // Spawned at one go, the worlds are filled before the map centres and reports completion.
+            var spawned = 0;
+            map.OnSpawnedComplete.AddListener(() => spawned++);
+            map.SpawnAll();
+            Assert.Equal((1, "Completed"), (spawned, State(map.GetIcon("F1"))));
         }
 
         [Fact]

@@ -48,7 +48,12 @@ namespace Game.Tests
             Assert.Equal(smart, Run(fsm, new IsTelco { isSmartEvent = smart, isGlobeEvent = Yes, isSunEvent = Yes, isOthers = No }));
 
             server.DailyReward = 5;
-            Assert.Equal(Yes, Run(fsm, new OpenSubCheckGate { isSuccessEvent = Yes, isFailedEvent = No }));
+            // The status check holds its state until the server's reply has sent its event.
+            var check = new OpenSubCheckGate { isSuccessEvent = Yes, isFailedEvent = No };
+            fsm.Enter(check);
+            Assert.False(check.Finished);
+            EngineHost.Frames(1);
+            Assert.Equal((Yes, true), (fsm.Fsm.LastEvent, check.Finished));
             Assert.True(profile.profile.IsRegistered);
             Assert.Equal(No, Run(fsm, new IsSubscribed { isTrueEvent = Yes, isFalseEvent = No }));
 

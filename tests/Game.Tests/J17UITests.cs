@@ -1,3 +1,4 @@
+using System.Linq;
 using DoozyUI;
 using GarleLin;
 using HutongGames.PlayMaker;
@@ -36,6 +37,15 @@ namespace Game.Tests
 
             new Lantevia.Games.HideUIElement { elementName = "Shop", instantAction = true }.Execute(shop.gameObject);
             Assert.False(shop.isVisible);
+            // Entered again, each action waits its delay again and then shows or hides.
+            bool Enter(FsmStateAction action, float seconds) { fsm.Enter(action); EngineHost.Seconds(seconds); return shop.isVisible; }
+            var hide = new HideElementAction { uIElement = shop.gameObject, delay = 0.5f, isInstantAction = true };
+            Assert.Equal(new[] { true, false, true, false }, new[] { Enter(show, 1.1f), Enter(hide, 0.6f), Enter(show, 1.1f), Enter(hide, 0.6f) });
+            var nextFrame = new NextFrameAction();
+            Enter(nextFrame, 0.1f);
+            fsm.Enter(nextFrame);
+            EngineHost.Frames(1);
+            Assert.False(nextFrame.Finished);
 
             var showHide = Make<UIElementShowHide>("Pages");
             var profile = Element("Profile");
@@ -97,6 +107,27 @@ namespace Game.Tests
 
             Make<PlaymakerEventDispatcher>("Button", ("target", fsm), ("eventName", "CLOSE")).SendEvent();
             Assert.Equal("CLOSE", fsm.Fsm.LastEvent.Name);
+        }
+
+        [Fact]
+        public void AListCascadesInRowByRowAndCompletesOncePerCascade()
+        {
+            var rows = new GameObject("Rows");
+            var elements = Enumerable.Range(0, 3).Select(i => Element("Row" + i, rows.transform)).ToList();
+            new GameObject("Icon").transform.SetParent(elements[0].transform);
+            var list = Make<ListCascadeInMotion>("List", ("target", rows));
+            var completed = 0;
+            list.OnCascadeComplete.AddListener(() => completed++);
+            list.Populate();
+            list.CascadeIn();
+            EngineHost.Seconds(0.6f);
+            Assert.Equal((true, false), (elements[0].isVisible, elements[2].isVisible));
+            EngineHost.Seconds(1.2f);
+            Assert.True(elements[2].isVisible);
+            foreach (var e in elements) e.Hide(true);
+            list.CascadeIn();
+            EngineHost.Seconds(2f);
+            Assert.Equal(2, completed);
         }
 
         [Fact]

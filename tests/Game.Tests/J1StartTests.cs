@@ -26,6 +26,9 @@ namespace Game.Tests
             Assert.Equal("FollowerWaypoint", ((Transform)ally.GetVariable("Target").GetValue()).name);
             Assert.All(PoolBoss.PoolItemInfoByName("TristanSlash").DespawnedClones, a => Assert.Equal(13, a.GetComponent<Killable>().atckPoints.Value));
             Assert.Equal("TristanIcon", EngineHost.Get<UnityEngine.UI.Image>(scene.uiController, "playerIcon").sprite.name);
+            // With one hero's marker gone the players are not loaded.
+            Object.DestroyImmediate(GameObject.FindWithTag("MaliaID"));
+            Assert.False(scene.gameManager.HasLoadedPlayers);
         }
 
         [Fact]

@@ -140,6 +140,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AGradualFlashLastsItsDurationAndAnInterruptedFreezeGivesTimeBack()
+        {
+            var enemy = Make<SpriteRenderer>("Enemy");
+            var flash = enemy.gameObject.AddComponent<FlashMaterialModifier>();
+            EngineHost.Set(flash, "myRend", enemy);
+            EngineHost.Set(flash, "duration", 1f);
+            flash.isInstant = false;
+            flash.Flash();
+            EngineHost.Seconds(0.4f);
+            Assert.InRange(enemy.GetMaterialFloatValue("_FillPhase"), 0.3f, 0.5f);
+            EngineHost.Seconds(0.7f);
+            Assert.Equal(0f, enemy.GetMaterialFloatValue("_FillPhase"));
+
+            var freeze = Make<FreezeFrame>("Freeze", ("duration", 2f), ("freezeTimeScale", 0.1f));
+            freeze.CanFreeze = true;
+            freeze.StartFreezeFrame();
+            Assert.Equal(0.1f, Time.timeScale);
+            freeze.InterruptFreezeFrame();
+            Assert.Equal(1f, Time.timeScale);
+        }
+
+        [Fact]
         public void TimerTickEventTicksAfterTheDelayUntilItsLimit()
         {
             var ticks = 0;

@@ -85,6 +85,13 @@ namespace Game.Tests
 
             Assert.Equal(TaskStatus.Failure, Run(new AllyFoundEnemy { enemyTag = "Enemy", aggroDistance = 2f }, ally));
             Assert.Equal(TaskStatus.Running, Run(new AllyFoundEnemy { enemyTag = "Enemy", aggroDistance = 2f, isRunUntilSuccess = true }, ally));
+            // An enemy destroyed while the task runs is passed over for the next one in range.
+            var running = new AllyFoundEnemy { enemyTag = "Enemy", aggroDistance = 10f };
+            running.StartTask(ally);
+            Object.Destroy(far);
+            EngineHost.Frames();
+            Assert.Equal(TaskStatus.Success, running.UpdateTask());
+            Assert.Same(near.transform, running.enemyTarget.Value);
 
             var boss = Make<AttackAreaFinder>("MiniBoss");
             boss.attackAreas = new List<GameObject> { At("Right", 4), At("Left", -1), At("Back", 2) };
@@ -92,6 +99,8 @@ namespace Game.Tests
             Assert.Equal(TaskStatus.Success, Run(find, ally));
             Assert.Equal("Left", find._nearestAttackArea.Value.name);
             Assert.Same(ally, find._myGameObject.Value);
+            boss.attackAreas.Clear();
+            Assert.Equal(TaskStatus.Failure, Run(find, ally));
         }
     }
 }

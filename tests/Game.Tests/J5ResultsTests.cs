@@ -33,6 +33,24 @@ namespace Game.Tests
             EngineHost.Seconds(0.6f);
             Assert.Equal("Score 30", counted.text);
             Assert.Equal("COUNTED", results.fsm.Fsm.LastEvent.Name);
+            // With no complete event the action itself finishes when the count-up ends.
+            var plain = new TweenResultVariableAction { resultVariableTweener = results.counter.gameObject };
+            results.fsm.Enter(plain);
+            Assert.False(plain.Finished);
+            EngineHost.Seconds(1.1f);
+            Assert.True(plain.Finished);
+
+            // The first time tracked in a session starts from that call.
+            var track = new TrackTime { totalGameTime = 0f };
+            track.Execute(scene.blackboard, scene.blackboard);
+            Assert.InRange(track.totalGameTime.value, 0f, 1f);
+
+            // A listener switched off and on again still hears the pause.
+            var listener = Object.FindObjectOfType<PauseEventListener>();
+            listener.enabled = false;
+            listener.enabled = true;
+            results.pauseEvents.Pause();
+            Assert.Equal(new[] { "GAME_PAUSE" }, results.heard);
 
             Analytics.Logged.Clear();
             new FirebaseResultsTrack { totalGameTime = 75f }.Execute(scene.blackboard, scene.blackboard);

@@ -62,6 +62,14 @@ namespace Game.Tests
             Assert.Equal(new[] { defeat8, collect10 }, inProgress.GetMissionList());
             Assert.Equal(new[] { 5, 0 }, inProgress.GetMissionList().Select(m => m.GetProgress()));
             Assert.Equal(new[] { defeat5 }, done.GetMissionList());
+
+            // A claim with nothing left to do frees a slot, and the freed slot is hidden with its claim button.
+            Run(3);
+            menu = Status(false);
+            menu.DisplayStatus();
+            menu.FinishMission(0);
+            Assert.Equal(new[] { collect10 }, inProgress.GetMissionList());
+            Assert.False(EngineHost.Get<MissionStatusDisplay[]>(menu, "displays")[1].gameObject.activeSelf);
         }
 
         [Fact]

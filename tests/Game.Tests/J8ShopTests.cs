@@ -89,7 +89,8 @@ namespace Game.Tests
             DBManager.SetFunds("gems", 5);
             Assert.Equal(N, Ev(convert));
             DBManager.SetFunds("coins", 65);
-            var count = Run(new GetGemCountToConvert { productId = "skin_a" });
+            var count = Run(new GetGemCountToConvert { productId = "skin_a", finishedEvent = Y });
+            Assert.Equal((Y, true), (count.Fsm.LastEvent, count.Finished));
             Run(new ConvertGemsToCoins { gemsNeeded = count.gemsNeeded });
             Assert.Equal((4, 105, 1), (count.gemsNeeded.Value, Coins, DBManager.GetFunds("gems")));
         }
@@ -128,7 +129,7 @@ namespace Game.Tests
             Catalogue(100);
             var buyButton = new GameObject("BuyButton");
             var amount = Make<FormattedText>("Amount", ("target", Text()), ("format", "x{0}"));
-            var ui = Make<ConsumableUI>("UI", ("amountText", amount), ("itemId", "bomb"), ("maxText", "MAX"), ("hiddenWhenMaxed", new List<GameObject> { buyButton }));
+            var ui = Make<ConsumableUI>("UI", ("amountText", amount), ("itemId", "bomb_3"), ("maxText", "MAX"), ("hiddenWhenMaxed", new List<GameObject> { buyButton }));
             var listener = Make<Shop.ShopItemPurchaseListener>("Listener", ("groupName", "Items"));
             listener.OnPurchaseSucceeded.AddListener(Make<ConsumablePurchaseHandler>("Handler").Handle);
             listener.OnPurchaseSucceeded.AddListener(_ => ui.Repaint());
@@ -145,8 +146,10 @@ namespace Game.Tests
             limit.Evaluate("bomb_3");
             Assert.Equal((6, 50, 1), (DBManager.GetPlayerData("bomb").AsInt, Coins, refused));
 
-            // The coin bag's row shows its store price; the store takes no payment unless the test says so.
+            // The coin bag's row shows its store price, also where a virtual price stood before; the store takes no
+            // payment unless the test says so.
             var price = Make<ComplexPriceText>("Price", ("textMesh", Text()));
+            price.UpdatePriceVirtual(new IAPCurrency { name = "coins", amount = 25 });
             Make<ShopItem>("Row", ("prices", new[] { price })).Init("coins_1000");
             Assert.Equal("$0.99", EngineHost.Get<TextMeshProUGUI>(price, "textMesh").text);
             Make<IAPStoreCoinsListener>("Store", ("successMessageFormat", "+{0}"));
@@ -157,7 +160,7 @@ namespace Game.Tests
             Assert.Equal((1, 50), (failures.Count, Coins));
             IAPManager.MarkPaid("coins_1000");
             buy.Purchase();
-            Assert.Equal(1050, Coins);
+            Assert.Equal((1050, "$0.99"), (Coins, EngineHost.Get<TextMeshProUGUI>(price, "textMesh").text));
         }
     }
 }
