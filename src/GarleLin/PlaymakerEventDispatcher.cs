@@ -30,12 +30,12 @@ namespace GarleLin
         /// <summary>
         /// Uses the passed name instead of the serialized eventName.
         /// </summary>
-        public void SendEvent(string e)
+        public void SendEvent(string eventToSend)
         {
             if (isGlobal) {
-                PlayMakerFSM.BroadcastEvent(e);
+                PlayMakerFSM.BroadcastEvent(eventToSend);
             } else {
-                target.SendEvent(e);
+                target.SendEvent(eventToSend);
             }          
         }
     }
