@@ -71,10 +71,10 @@ namespace GarleLin
         /// <summary>
         /// The purchase id is ignored; every purchase copies the funds again.
         /// </summary>
-        private void UpdateValue(string s)
+        private void UpdateValue(string productId)
         {
-            InGameWorldVariable worldVariableTracker = WorldVariableTracker.GetWorldVariable(worldVariable);
-            worldVariableTracker.CurrentIntValue = DBManager.GetFunds(currency);
+            InGameWorldVariable variable = WorldVariableTracker.GetWorldVariable(worldVariable);
+            variable.CurrentIntValue = DBManager.GetFunds(currency);
         }
     }
 }
