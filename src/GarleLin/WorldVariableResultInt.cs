@@ -38,7 +38,7 @@ namespace GarleLin
             {
                 // Example: endValue 200 and tweenStartPercent 0.5 show 100 until the tween runs.
                 // The int cast truncates toward zero.
-                textMesh.text = prefix + ((int)((float)endValue * tweenStartPercent)).ToString();
+                textMesh.text = prefix + ((int)(endValue * tweenStartPercent)).ToString();
             }
             else
             {
@@ -61,7 +61,7 @@ namespace GarleLin
         {
             int endValue = WorldVariableTracker.GetWorldVariable(variableName).CurrentIntValue;
             // Counts from the same starting fraction used in Awake up to the current value.
-            tweener.DoPlay((int)((float)endValue * tweenStartPercent), endValue);
+            tweener.DoPlay((int)(endValue * tweenStartPercent), endValue);
             // Removing before adding keeps a single listener when Tween is called repeatedly.
             tweener.onUpdate.RemoveListener(OnUpdateTweenValue);
             tweener.onUpdate.AddListener(OnUpdateTweenValue);
