@@ -45,8 +45,8 @@ namespace GarleLin {
 
 		private void OnSnappingStarted()
 		{
-			float v;
-			var view = (LevelSelectViewsHolder)scrollRect.GetViewsHolderOfClosestItemToViewportPoint(0.5f, 0.5f, out v);
+			float distance;
+			var view = (LevelSelectViewsHolder)scrollRect.GetViewsHolderOfClosestItemToViewportPoint(0.5f, 0.5f, out distance);
 
 			if (OnStarted != null) {
 				OnStarted.Invoke();
@@ -62,9 +62,9 @@ namespace GarleLin {
 
 		private void OnSnappingEndedorCanceled()
 		{
-			float v;
+			float distance;
 			// The item closest to the viewport centre counts as the snapped level.
-			var view = (LevelSelectViewsHolder)scrollRect.GetViewsHolderOfClosestItemToViewportPoint(0.5f, 0.5f, out v);
+			var view = (LevelSelectViewsHolder)scrollRect.GetViewsHolderOfClosestItemToViewportPoint(0.5f, 0.5f, out distance);
 			
 			// Only an unlocked level is highlighted, raises OnCompletedLevelSnapped and is stored
 			// as the recent selection.
