@@ -46,9 +46,9 @@ namespace GarleLin
             Init(item);
         }
 
-        protected void Activate(List<GameObject> obj, bool isActive)
+        protected void Activate(List<GameObject> objects, bool isActive)
         {
-            foreach (GameObject current in obj)
+            foreach (GameObject current in objects)
             {
                 current.SetActive(isActive);
             }
