@@ -19,9 +19,7 @@ namespace GarleLin
         /// </summary>
         protected override void OnExecute()
         {
-            UINotification notification = null;
-            
-            notification = UIManager.ShowNotification(name.value,
+            UINotification notification = UIManager.ShowNotification(name.value,
                 -1, false, title.value,message.value, icon.value);
             saveTo.value = notification;
             EndAction(true);
