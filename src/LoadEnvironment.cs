@@ -14,10 +14,10 @@ public class LoadEnvironment : ActionTask
 	protected override void OnExecute()
 	{
         // The int overload excludes the upper bound, so the index spans 0 to Count-1.
-        int rnumint = UnityEngine.Random.Range(0, _environmentLoader.environmentSets.Count);
-        _environmentLoader.LoadSet(rnumint);
+        int setIndex = UnityEngine.Random.Range(0, _environmentLoader.environmentSets.Count);
+        _environmentLoader.LoadSet(setIndex);
         // The chosen index is broadcast after a 5-second delay.
-        MessageDispatcher.SendMessageData("ENVIRONMENT_INDEX", rnumint, 5f);
+        MessageDispatcher.SendMessageData("ENVIRONMENT_INDEX", setIndex, 5f);
 		EndAction();
 	}
 }

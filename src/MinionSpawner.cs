@@ -84,10 +84,10 @@ public class MinionSpawner : MonoBehaviour
     /// </summary>
     public void RemoveEnemyFromList (com.ootii.Messages.IMessage enemyToRemove)
     {
-        GameObject fromMsg = (GameObject)(enemyToRemove.Data);
-        if (enemies.Contains(fromMsg.transform))
+        GameObject enemy = (GameObject)(enemyToRemove.Data);
+        if (enemies.Contains(enemy.transform))
         {
-            enemies.Remove(fromMsg.transform);
+            enemies.Remove(enemy.transform);
         }
 
         isMaxSpawned = false;
@@ -101,10 +101,10 @@ public class MinionSpawner : MonoBehaviour
     {
         for (int i = 0; i < enemies.Count; i++)
         {
-            var destroy = enemies[i].GetComponent<KillableListenerEvent>();
-            var kill = enemies[i].GetComponent<DarkTonic.CoreGameKit.Killable>();
-            destroy.isNormalDeath = false;
-            kill.DestroyKillable("Destroyed", false);
+            var listener = enemies[i].GetComponent<KillableListenerEvent>();
+            var killable = enemies[i].GetComponent<DarkTonic.CoreGameKit.Killable>();
+            listener.isNormalDeath = false;
+            killable.DestroyKillable("Destroyed", false);
         }
         isMaxSpawned = false;
         ClearList();
@@ -143,13 +143,13 @@ public class MinionSpawner : MonoBehaviour
 
     void SpawnEnemy()
     {
-        var temp = MonoSingleton<SpawnManager>.Instance.SpawnSingle(typeToSpawn);
+        var minion = MonoSingleton<SpawnManager>.Instance.SpawnSingle(typeToSpawn);
 
         // SpawnSingle may hand back a pooled transform already listed, so the count only rises for
         // new ones.
-        if (!enemies.Contains(temp))
+        if (!enemies.Contains(minion))
         {
-            enemies.Add(temp);
+            enemies.Add(minion);
         }
 
         if (enemies.Count >= maxSpawned)

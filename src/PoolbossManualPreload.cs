@@ -26,8 +26,8 @@ public class PoolbossManualPreload : ActionTask {
         // the next prefab's batch.
         foreach (var prefabInstance in prefabInstances.value) {
             for (int i = 0; i < prefabInstance.instances; i++) {
-                var pf = PoolBoss.Spawn(prefabInstance.transform, Vector3.zero, Quaternion.identity, null);
-                Debug.LogFormat("spawning {0}", pf.name);
+                var spawned = PoolBoss.Spawn(prefabInstance.transform, Vector3.zero, Quaternion.identity, null);
+                Debug.LogFormat("spawning {0}", spawned.name);
                 // The counter starts at 1 after the increment, so a max of zero or less never
                 // matches and spawning never pauses.
                 if (++spawnedThisFrame == maxSpawnPerFrame.value) {

@@ -35,25 +35,25 @@ public class SectorBlockerDissolve : MonoBehaviour
 
     IEnumerator _DissolveAtRate()
     {
-        float tempVal = myRend.GetMaterialFloatValue("_Level", myDisplay.myMPB);
+        float level = myRend.GetMaterialFloatValue("_Level", myDisplay.myMPB);
 
         // The value can overshoot past 1 (or below 0 when undissolving) by up to one step. Two
         // running coroutines would fight over the same property.
-        while(tempVal < 1)
+        while(level < 1)
         {
-            tempVal += increaseAmount;
-            myRend.SetMaterialPropertyFloatValue("_Level", tempVal, myDisplay.myMPB);
+            level += increaseAmount;
+            myRend.SetMaterialPropertyFloatValue("_Level", level, myDisplay.myMPB);
             yield return new WaitForSeconds(dissolutionRate);
         }
     }
 
     IEnumerator _UndissolveAtRate ()
     {
-        float tempVal = myRend.GetMaterialFloatValue("_Level", myDisplay.myMPB);
-        while (tempVal > 0)
+        float level = myRend.GetMaterialFloatValue("_Level", myDisplay.myMPB);
+        while (level > 0)
         {
-            tempVal -= increaseAmount;
-            myRend.SetMaterialPropertyFloatValue("_Level", tempVal, myDisplay.myMPB);
+            level -= increaseAmount;
+            myRend.SetMaterialPropertyFloatValue("_Level", level, myDisplay.myMPB);
             yield return new WaitForSeconds(dissolutionRate);
         }
     }

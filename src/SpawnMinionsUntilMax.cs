@@ -21,8 +21,8 @@ public class SpawnMinionsUntilMax : Action
         }
 
         // Throws if the object has no MinionSpawner.
-        MinionSpawner minionCheck = minionSpawner.Value.GetComponent<MinionSpawner>();
-        minionCheck.SpawnUntilMax();
+        MinionSpawner spawner = minionSpawner.Value.GetComponent<MinionSpawner>();
+        spawner.SpawnUntilMax();
 
         return TaskStatus.Success;
     }

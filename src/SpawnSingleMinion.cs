@@ -19,8 +19,8 @@ public class SpawnSingleMinion : Action
             return TaskStatus.Failure;
         }
 
-        MinionSpawner minionCheck = minionSpawner.Value.GetComponent<MinionSpawner>();
-        minionCheck.SpawnSingleEnemy();
+        MinionSpawner spawner = minionSpawner.Value.GetComponent<MinionSpawner>();
+        spawner.SpawnSingleEnemy();
 
         return TaskStatus.Success;
     }
