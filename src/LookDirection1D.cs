@@ -15,9 +15,9 @@ public class LookDirection1D : MonoBehaviour
     /// <summary>
     /// True faces forward, false turns 180 degrees on Y; isReversed swaps the two.
     /// </summary>
-    public void SetLookDirection1D(bool b)
+    public void SetLookDirection1D(bool lookForward)
     {
-        if (b)
+        if (lookForward)
  
             transform.rotation = isReversed? backRotation : Quaternion.identity;
 

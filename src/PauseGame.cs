@@ -63,8 +63,8 @@ public class PauseGame : MonoBehaviour
         }
     }
 
-    IEnumerator WaitPause(float ms)
+    IEnumerator WaitPause(float seconds)
     {
-        yield return new WaitForSeconds(ms);
+        yield return new WaitForSeconds(seconds);
     }
 }

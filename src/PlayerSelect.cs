@@ -7,8 +7,8 @@ public class PlayerSelect : ScriptableObject
     /// <summary>
     /// Names are case-sensitive; any other name returns null.
     /// </summary>
-    public PlayerStatistics SelectPlayer(string select){
-        switch(select){
+    public PlayerStatistics SelectPlayer(string playerName){
+        switch(playerName){
             case "Tristan": return tristan;
             case "Malia": return malia;
             default: return null;

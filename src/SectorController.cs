@@ -8,8 +8,8 @@ public class SectorController : MonoSingleton<SectorController> {
     /// <summary>
     /// An index outside the array throws IndexOutOfRangeException, as in every method here.
     /// </summary>
-    public void SpawnPointsEnabled(int sectorIndex, bool b) {
-        sectorSpawnPoints[sectorIndex].gameObject.SetActive(b);
+    public void SpawnPointsEnabled(int sectorIndex, bool isEnabled) {
+        sectorSpawnPoints[sectorIndex].gameObject.SetActive(isEnabled);
     }
 
     /// <summary>

@@ -20,15 +20,15 @@ public class SpawnBoss : ActionTask
 
         // Boss index rises by one every sectorAmount sectors; sector 7 with sectorAmount 3 gives
         // 2. sectorAmount must not be zero.
-        int spawnWeight = (currentSector.value / sectorAmount.value);
+        int bossIndex = (currentSector.value / sectorAmount.value);
 
-        if (spawnWeight >= bossAmount.value)    //keep spawning the last boss
-            spawnWeight = bossAmount.value - 1;
+        if (bossIndex >= bossAmount.value)    //keep spawning the last boss
+            bossIndex = bossAmount.value - 1;
 
-        Debug.LogFormat("BOSS INDEX [{0}]", spawnWeight);
+        Debug.LogFormat("BOSS INDEX [{0}]", bossIndex);
 
         // The spawned boss transform is stored so the graph can track it.
-        Transform boss = MonoSingleton<SpawnManager>.Instance.SpawnBoss(spawnWeight);
+        Transform boss = MonoSingleton<SpawnManager>.Instance.SpawnBoss(bossIndex);
         bossReference.value = boss;
 		EndAction(true);
 	}

@@ -19,20 +19,20 @@ public class SpawnMiniboss : ActionTask
 
 
         // Index rises by one every sectorAmount sectors; sectorAmount must not be zero.
-        int spawnWeight = (currentSector.value / sectorAmount.value);
+        int minibossIndex = (currentSector.value / sectorAmount.value);
 
         // Past the end of the list, this needs minibossAmount of at least 3. With an amount of 5,
         // index 6 becomes 0 + 2 = 2, and 8 becomes 4.
         if (currentSector.value / sectorAmount.value >= minibossAmount.value)
         {
-            spawnWeight %= 3;
-            spawnWeight += (minibossAmount.value - 3);   //cycle through the last 3 mini-bosses for the rest of encounters.
+            minibossIndex %= 3;
+            minibossIndex += (minibossAmount.value - 3);   //cycle through the last 3 mini-bosses for the rest of encounters.
         }
 
 
-        Debug.LogFormat("miniboss index [{0}]", spawnWeight);
+        Debug.LogFormat("miniboss index [{0}]", minibossIndex);
 
-        Transform miniboss = MonoSingleton<SpawnManager>.Instance.SpawnMiniboss(spawnWeight);
+        Transform miniboss = MonoSingleton<SpawnManager>.Instance.SpawnMiniboss(minibossIndex);
         minibossReference.value = miniboss;
 
         EndAction(true);
