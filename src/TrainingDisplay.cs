@@ -95,24 +95,24 @@ public class TrainingDisplay : MonoBehaviour
     /// While skipping is offered, both cards hide their train buttons and this portrait turns
     /// greyscale.
     /// </summary>
-    public void ShowSkipButton(bool b)
+    public void ShowSkipButton(bool show)
     {
-        skipButton.gameObject.SetActive(b);
-        ShowTrainButton(!b);
-        otherDisplay.ShowTrainButton(!b);
-portrait.overrideSprite = b? portraitGreyscale : null;
+        skipButton.gameObject.SetActive(show);
+        ShowTrainButton(!show);
+        otherDisplay.ShowTrainButton(!show);
+portrait.overrideSprite = show? portraitGreyscale : null;
     }
 
-    private void ShowTrainButton(bool b)
+    private void ShowTrainButton(bool show)
     {
-        // At max rank the train button stays hidden whatever b is.
+        // At max rank the train button stays hidden whatever show is.
         if (Trainee.actorClass.currLevel == Trainee.actorClass.maxLevel)
         {
             trainButton.gameObject.SetActive(false);
         }
         else
         {
-            trainButton.gameObject.SetActive(b);
+            trainButton.gameObject.SetActive(show);
         }
     }
 }

@@ -24,14 +24,14 @@ public class TrainingHandler : MonoBehaviour
         currentDisplay = traineeType == LaLunaPlayerPrefKeys.TristanCharacter ? tristanDisplay : maliaDisplay;
     }
 
-    public void RefreshCostText(bool b)
+    public void RefreshCostText(bool isSkipping)
     {
-        currentDisplay.RefreshCostDisplay(b);
+        currentDisplay.RefreshCostDisplay(isSkipping);
     }
 
-    public void ShowSkipButton(bool b)
+    public void ShowSkipButton(bool show)
     {
-        currentDisplay.ShowSkipButton(b);
+        currentDisplay.ShowSkipButton(show);
     }
 
     /// <summary>

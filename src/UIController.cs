@@ -33,12 +33,12 @@ public class UIController : MonoSingleton<UIController>
         if (show) DoozyUI.UIManager.ShowUiElement("Progression Popup", "UI - Gameplay");
         else DoozyUI.UIManager.HideUiElement("Progression Popup", "UI - Gameplay");
     }
-    public void ShowProgressionArrow(bool b)
+    public void ShowProgressionArrow(bool show)
     {
-        progressionArrow.GetComponent<Image>().enabled = b;
+        progressionArrow.GetComponent<Image>().enabled = show;
         // Showing the arrow restarts its tween from the beginning. Hiding it pauses the tween
         // where it is.
-        if (b) progressionArrow.DORestart();
+        if (show) progressionArrow.DORestart();
         else progressionArrow.DOPause();
     }
     public void ShowTransitionClouds(bool isReversed)
