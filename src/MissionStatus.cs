@@ -52,8 +52,8 @@ public class MissionStatus : MonoBehaviour
     {
         foreach (var mission in inProgressList)
         {
-            int defeatedEnemies = MonoSingleton<PlaythroughStatsManager>.Instance.GetStatistic(mission._MissionType.Objective);
-            mission.AddProgress(defeatedEnemies);
+            int runStatistic = MonoSingleton<PlaythroughStatsManager>.Instance.GetStatistic(mission._MissionType.Objective);
+            mission.AddProgress(runStatistic);
         }
         // Stats are cleared after being added to every mission, so calling this again banks
         // nothing twice.

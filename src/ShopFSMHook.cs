@@ -38,8 +38,8 @@ public class ShopFSMHook : MonoBehaviour
             shopLink = FindObjectOfType<ShopLink>();
 
         // FSM variables are looked up by name, so each name in val has to exist in the shop FSM.
-        FsmString stringVar = shopLink.shopFsm.FsmVariables.FindFsmString(splitItems[0]);
-        stringVar.Value=itemId;
+        FsmString idVar = shopLink.shopFsm.FsmVariables.FindFsmString(splitItems[0]);
+        idVar.Value=itemId;
 
         FsmString titleVar =shopLink.shopFsm.FsmVariables.FindFsmString(splitItems[1]);
         titleVar.Value=itemTitle;
@@ -50,8 +50,8 @@ public class ShopFSMHook : MonoBehaviour
         FsmObject imageVar = shopLink.shopFsm.FsmVariables.FindFsmObject(splitItems[3]);
         imageVar.Value = itemImage.sprite;
 
-        FsmString btnVar=shopLink.shopFsm.FsmVariables.FindFsmString(splitItems[4]);
-        btnVar.Value = "BUY";
+        FsmString buttonVar=shopLink.shopFsm.FsmVariables.FindFsmString(splitItems[4]);
+        buttonVar.Value = "BUY";
     }
 
     public void SetFSMState(string newState)
@@ -108,13 +108,13 @@ public class ShopFSMHook : MonoBehaviour
     }
     public void SetEquipmentType(string equipType)
     {
-        string itemType = gameObject.GetComponent<IAPItem>().productId;
+        string itemId = gameObject.GetComponent<IAPItem>().productId;
         if (shopLink == null)
             shopLink = FindObjectOfType<ShopLink>();
-        FsmString eTypeFSm = shopLink.shopFsm.FsmVariables.FindFsmString(equipType);
+        FsmString equipTypeVar = shopLink.shopFsm.FsmVariables.FindFsmString(equipType);
         // The equipment type is the part of the product id before the first underscore, e.g.
         // "hat_red" gives "hat".
-        eTypeFSm.Value=itemType.Split('_')[0];
+        equipTypeVar.Value=itemId.Split('_')[0];
 
 
 
@@ -123,8 +123,8 @@ public class ShopFSMHook : MonoBehaviour
     {
         if (shopLink == null)
             shopLink = FindObjectOfType<ShopLink>();
-        FsmString eTypeFSm = shopLink.shopFsm.FsmVariables.FindFsmString(equipType);
-        eTypeFSm.Value = value;
+        FsmString equipTypeVar = shopLink.shopFsm.FsmVariables.FindFsmString(equipType);
+        equipTypeVar.Value = value;
     }
     /// <summary>
     /// equipData is "equipTypeVar|attachPointValue". Only SELL and USE are handled; any other type

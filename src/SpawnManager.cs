@@ -52,12 +52,12 @@ public class SpawnManager : MonoSingleton<SpawnManager> {
         // copy list of wave sets
         currentEnemyWaveSetBag = selectedBag.CopyEnemyWaveSets();
         // number of wave sets above the bag's maximum
-        var rWaveSetsToRemove = currentEnemyWaveSetBag.Count - selectedBag.MaxAmountFromBag;
-        if (rWaveSetsToRemove < 1 || rWaveSetsToRemove >= currentEnemyWaveSetBag.Count) {
-            rWaveSetsToRemove = 0;
+        var waveSetsToRemove = currentEnemyWaveSetBag.Count - selectedBag.MaxAmountFromBag;
+        if (waveSetsToRemove < 1 || waveSetsToRemove >= currentEnemyWaveSetBag.Count) {
+            waveSetsToRemove = 0;
         }
         
-        while (rWaveSetsToRemove-- > 0) {
+        while (waveSetsToRemove-- > 0) {
             // remove a random wave set from the list
             PopFromList(ref currentEnemyWaveSetBag);
         }
@@ -196,8 +196,8 @@ public class SpawnManager : MonoSingleton<SpawnManager> {
         float spawnSpeed = spawnDuration / (float)enemyWave.Count;
         while (enemyWave.Count > 0) {
             var currentEnemy = PopFromList(ref enemyWave);
-            var currentEnemyStats = PoolBoss.Spawn(currentEnemy.enemyPrefab, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity).GetComponent<NPCStatsLoader>();
-            currentEnemyStats.LoadStats(currentEnemy);
+            var statsLoader = PoolBoss.Spawn(currentEnemy.enemyPrefab, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity).GetComponent<NPCStatsLoader>();
+            statsLoader.LoadStats(currentEnemy);
 
             yield return new WaitForSeconds(spawnSpeed);
         }
@@ -237,9 +237,9 @@ public class SpawnManager : MonoSingleton<SpawnManager> {
             return null;
         }
 
-        var iterator = Random.Range(0, currentList.Count);
-        var currentSpawn = currentList[iterator];
-        currentList.RemoveAt(iterator);
+        var index = Random.Range(0, currentList.Count);
+        var currentSpawn = currentList[index];
+        currentList.RemoveAt(index);
 
         return currentSpawn;
     }

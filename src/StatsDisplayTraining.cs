@@ -42,7 +42,7 @@ public class StatsDisplayTraining : StatsDisplay
 
         // Raises the level for a while to read next-rank stats, then restores it at the end so the
         // actor keeps its real level.
-        int temp = actor.actorClass.currLevel;
+        int currentLevel = actor.actorClass.currLevel;
         actor.actorClass.currLevel += 1;
         LoadStats(actor);
 
@@ -58,7 +58,7 @@ public class StatsDisplayTraining : StatsDisplay
         {
             skillBar.UpdateStatus(projectedStatsId, Mathf.Clamp(Skill, minSkillPercent, 1), 1);
         }
-        actor.actorClass.currLevel = temp;
+        actor.actorClass.currLevel = currentLevel;
     }
 
 }

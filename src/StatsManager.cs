@@ -46,19 +46,19 @@ public class StatsManager : MonoSingleton<StatsManager>
     }
     public void IncrementAttackStats()
     {
-        Transform[] tarAtt = !IsPlayingAsTristan ? attackList.MaliaAttacks : attackList.TristanAttacks;
-        plyGame.ActorClass tar = !IsPlayingAsTristan ? maliaData.actorClass : tristanData.actorClass;
+        Transform[] attacks = !IsPlayingAsTristan ? attackList.MaliaAttacks : attackList.TristanAttacks;
+        plyGame.ActorClass stats = !IsPlayingAsTristan ? maliaData.actorClass : tristanData.actorClass;
         // Broadcasts the skill damage modifier, truncated to int, before raising the pooled
         // attacks of the hero the player controls.
-        com.ootii.Messages.MessageDispatcher.SendMessageData("inc_dmg", (int)tar.GetAttribute("mod_dmg_skl").Value);
-        LoadAttackStatsFromList(tarAtt, tar, false);
+        com.ootii.Messages.MessageDispatcher.SendMessageData("inc_dmg", (int)stats.GetAttribute("mod_dmg_skl").Value);
+        LoadAttackStatsFromList(attacks, stats, false);
     }
     void LoadAttackStatsFromList(Transform[] attackList, plyGame.ActorClass stats, bool isInit)
     {
         string name;
-        foreach (Transform clones in attackList)
+        foreach (Transform attack in attackList)
         {
-            name = clones.name;
+            name = attack.name;
             // Looks up the pool by the attack's transform name. Only clones currently despawned in
             // that pool are updated. Each of them needs an AttackStatsLoader.
             foreach (var item in PoolBoss.PoolItemInfoByName(name).DespawnedClones)

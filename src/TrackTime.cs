@@ -21,9 +21,9 @@ public class TrackTime : ActionTask
         {
             lastRecordedTime = UnbiasedTime.Instance.Now();
         }
-        TimeSpan ts = UnbiasedTime.Instance.Now() - lastRecordedTime;
+        TimeSpan elapsed = UnbiasedTime.Instance.Now() - lastRecordedTime;
         lastRecordedTime = UnbiasedTime.Instance.Now();
-        totalGameTime.value += (float)ts.TotalSeconds;
+        totalGameTime.value += (float)elapsed.TotalSeconds;
 
 		EndAction(true);
 	}

@@ -67,12 +67,12 @@ public class WorldVariableLink : MonoBehaviour
 
                 for(int j = 0; j < group.items.Count; j++)
                 {
-                    SIS.IAPObject obj = group.items[j];
-                    if(obj.type == IAPType.consumableVirtual)
+                    SIS.IAPObject item = group.items[j];
+                    if(item.type == IAPType.consumableVirtual)
                     {
                         // Only the part before the first underscore is kept, so pack variants such
                         // as "potion_5" and "potion_10" both collapse into one entry, "potion".
-                        string[] strSplit = obj.id.Split('_');
+                        string[] strSplit = item.id.Split('_');
                         if(!availableItems.Contains(strSplit[0]))
                         {
                             availableItems.Add(strSplit[0]);
@@ -207,17 +207,17 @@ public class WorldVariableLink : MonoBehaviour
     {
         Debug.Log("Updating : " + itemIdAndValue);
         string[] strSplit = itemIdAndValue.Split('|');
-        var wv = DarkTonic.CoreGameKit.WorldVariableTracker.GetWorldVariable(strSplit[0]);
-        if (wv != null)
+        var worldVariable = DarkTonic.CoreGameKit.WorldVariableTracker.GetWorldVariable(strSplit[0]);
+        if (worldVariable != null)
         {
             if (isDirect)
             {
-                wv.SetIntValueIfAllowed(int.Parse(strSplit[1]));
+                worldVariable.SetIntValueIfAllowed(int.Parse(strSplit[1]));
             }
             else
             {
                 // SetIntValueIfAllowed may reject the value, so the variable can stay unchanged.
-                wv.SetIntValueIfAllowed(wv.CurrentIntValue + int.Parse(strSplit[1]));
+                worldVariable.SetIntValueIfAllowed(worldVariable.CurrentIntValue + int.Parse(strSplit[1]));
             }
         }
     }
