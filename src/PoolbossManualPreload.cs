@@ -20,7 +20,7 @@ public class PoolbossManualPreload : ActionTask {
     }
 
     private IEnumerator ThrottledSpawn() {
-        var loadTime = Time.time;
+        var startTime = Time.time;
         var spawnedThisFrame = 0;
         // The per-frame counter carries over between prefabs, so a pause can fall in the middle of
         // the next prefab's batch.
@@ -52,7 +52,7 @@ public class PoolbossManualPreload : ActionTask {
             yield return new WaitForEndOfFrame();
         }
 
-        Debug.LogFormat("{1} load time: {0}", Time.time - loadTime, name);
+        Debug.LogFormat("{1} load time: {0}", Time.time - startTime, name);
 
         EndAction(true);
     }

@@ -193,13 +193,13 @@ public class SpawnManager : MonoSingleton<SpawnManager> {
 
         // Example: 10 s over 5 enemies gives one spawn every 2 s. An empty wave divides by zero,
         // but then the loop never runs.
-        float spawnSpeed = spawnDuration / (float)enemyWave.Count;
+        float spawnInterval = spawnDuration / (float)enemyWave.Count;
         while (enemyWave.Count > 0) {
             var currentEnemy = PopFromList(ref enemyWave);
             var statsLoader = PoolBoss.Spawn(currentEnemy.enemyPrefab, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity).GetComponent<NPCStatsLoader>();
             statsLoader.LoadStats(currentEnemy);
 
-            yield return new WaitForSeconds(spawnSpeed);
+            yield return new WaitForSeconds(spawnInterval);
         }
     }
     #endregion spawning

@@ -28,13 +28,13 @@ public class TutorialSpawn : ActionTask {
 		// The wave duration is shared evenly between enemies, for example 6 seconds and 3 enemies
 		// gives 2 seconds apart. An empty queue divides by zero, giving Infinity, but the loop
 		// then does nothing.
-		float spawnSpeed = spawnDuration / enemies.Count;
+		float spawnInterval = spawnDuration / enemies.Count;
 
 		foreach (EnemyConfig enemy in enemies)
 		{
 			// Each enemy goes to a random spawn point; an empty point list throws.
 			Transform spawnedEnemy = PoolBoss.Spawn(enemy.enemyPrefab, spawnPoints[Random.Range(0, spawnPoints.Count)].position, Quaternion.identity, null);
-			yield return new WaitForSeconds(spawnSpeed);
+			yield return new WaitForSeconds(spawnInterval);
 		}
 	}
 }
