@@ -20,14 +20,14 @@ public class PoolbossManualPreload : ActionTask {
     }
 
     private IEnumerator ThrottledSpawn() {
-        var loadTime = Time.time;
+        var startTime = Time.time;
         var spawnedThisFrame = 0;
         // The per-frame counter carries over between prefabs, so a pause can fall in the middle of
         // the next prefab's batch.
         foreach (var prefabInstance in prefabInstances.value) {
             for (int i = 0; i < prefabInstance.instances; i++) {
-                var pf = PoolBoss.Spawn(prefabInstance.transform, Vector3.zero, Quaternion.identity, null);
-                Debug.LogFormat("spawning {0}", pf.name);
+                var spawned = PoolBoss.Spawn(prefabInstance.transform, Vector3.zero, Quaternion.identity, null);
+                Debug.LogFormat("spawning {0}", spawned.name);
                 // The counter starts at 1 after the increment, so a max of zero or less never
                 // matches and spawning never pauses.
                 if (++spawnedThisFrame == maxSpawnPerFrame.value) {
@@ -52,7 +52,7 @@ public class PoolbossManualPreload : ActionTask {
             yield return new WaitForEndOfFrame();
         }
 
-        Debug.LogFormat("{1} load time: {0}", Time.time - loadTime, name);
+        Debug.LogFormat("{1} load time: {0}", Time.time - startTime, name);
 
         EndAction(true);
     }

@@ -52,12 +52,12 @@ public class SpawnManager : MonoSingleton<SpawnManager> {
         // copy list of wave sets
         currentEnemyWaveSetBag = selectedBag.CopyEnemyWaveSets();
         // number of wave sets above the bag's maximum
-        var rWaveSetsToRemove = currentEnemyWaveSetBag.Count - selectedBag.MaxAmountFromBag;
-        if (rWaveSetsToRemove < 1 || rWaveSetsToRemove >= currentEnemyWaveSetBag.Count) {
-            rWaveSetsToRemove = 0;
+        var waveSetsToRemove = currentEnemyWaveSetBag.Count - selectedBag.MaxAmountFromBag;
+        if (waveSetsToRemove < 1 || waveSetsToRemove >= currentEnemyWaveSetBag.Count) {
+            waveSetsToRemove = 0;
         }
         
-        while (rWaveSetsToRemove-- > 0) {
+        while (waveSetsToRemove-- > 0) {
             // remove a random wave set from the list
             PopFromList(ref currentEnemyWaveSetBag);
         }
@@ -193,13 +193,13 @@ public class SpawnManager : MonoSingleton<SpawnManager> {
 
         // Example: 10 s over 5 enemies gives one spawn every 2 s. An empty wave divides by zero,
         // but then the loop never runs.
-        float spawnSpeed = spawnDuration / (float)enemyWave.Count;
+        float spawnInterval = spawnDuration / (float)enemyWave.Count;
         while (enemyWave.Count > 0) {
             var currentEnemy = PopFromList(ref enemyWave);
-            var currentEnemyStats = PoolBoss.Spawn(currentEnemy.enemyPrefab, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity).GetComponent<NPCStatsLoader>();
-            currentEnemyStats.LoadStats(currentEnemy);
+            var statsLoader = PoolBoss.Spawn(currentEnemy.enemyPrefab, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity).GetComponent<NPCStatsLoader>();
+            statsLoader.LoadStats(currentEnemy);
 
-            yield return new WaitForSeconds(spawnSpeed);
+            yield return new WaitForSeconds(spawnInterval);
         }
     }
     #endregion spawning
@@ -237,9 +237,9 @@ public class SpawnManager : MonoSingleton<SpawnManager> {
             return null;
         }
 
-        var iterator = Random.Range(0, currentList.Count);
-        var currentSpawn = currentList[iterator];
-        currentList.RemoveAt(iterator);
+        var index = Random.Range(0, currentList.Count);
+        var currentSpawn = currentList[index];
+        currentList.RemoveAt(index);
 
         return currentSpawn;
     }
