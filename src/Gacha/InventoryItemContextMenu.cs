@@ -111,9 +111,9 @@ namespace Gacha
                     
             // Returns the first world corner in root space, which is the bottom-left, not the
             // centre.
-            Vector2 centerPoint = new Vector2(corners[0].x, corners[0].y);
+            Vector2 bottomLeft = new Vector2(corners[0].x, corners[0].y);
 
-            return centerPoint;
+            return bottomLeft;
         }
     }
 }

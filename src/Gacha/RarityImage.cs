@@ -21,8 +21,8 @@ namespace Gacha
             foreach (var img in images)
                 img.gameObject.SetActive(active);
             
-            foreach (var img in texts)
-                img.gameObject.SetActive(active);
+            foreach (var text in texts)
+                text.gameObject.SetActive(active);
         }
         
         public void SetColor(Color c)
@@ -30,8 +30,8 @@ namespace Gacha
             foreach (var img in images)
                 img.color = c;
             
-            foreach (var img in texts)
-                img.color = c;
+            foreach (var text in texts)
+                text.color = c;
         }
     }
 }
