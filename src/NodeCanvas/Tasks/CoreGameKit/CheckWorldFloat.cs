@@ -30,8 +30,8 @@ namespace NodeCanvas.Tasks.CoreGameKit
 		{
 			// The float value is read fresh on every check, so the result follows the variable's
 			// current state.
-			float setVar = WorldVariableTracker.GetWorldVariable (variableName.value).CurrentFloatValue;
-			return OperationTools.Compare (setVar, value.value, operation, differenceThreshold);
+			float currentValue = WorldVariableTracker.GetWorldVariable (variableName.value).CurrentFloatValue;
+			return OperationTools.Compare (currentValue, value.value, operation, differenceThreshold);
 		}
 	}
 }

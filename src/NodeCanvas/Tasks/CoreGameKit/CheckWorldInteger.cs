@@ -23,8 +23,8 @@ namespace NodeCanvas.Tasks.CoreGameKit
 		protected override bool OnCheck()
 		{
 			// Integers are compared exactly, so no difference threshold is passed.
-			int setVar = WorldVariableTracker.GetWorldVariable (variableName.value).CurrentIntValue;
-			return OperationTools.Compare (setVar, value.value, operation);
+			int currentValue = WorldVariableTracker.GetWorldVariable (variableName.value).CurrentIntValue;
+			return OperationTools.Compare (currentValue, value.value, operation);
 		}
 	}
 }

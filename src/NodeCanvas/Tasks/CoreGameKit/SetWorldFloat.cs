@@ -25,13 +25,13 @@ namespace NodeCanvas.Tasks.CoreGameKit {
 			float oldVal = WorldVariableTracker.GetWorldVariable(variableName.value).CurrentFloatValue;                
 
 			var xform = agent.transform;
-            var newdValue = OperationTools.Operate(oldVal, value.value, operation);
+            var newValue = OperationTools.Operate(oldVal, value.value, operation);
 
 			var mod = new WorldVariableModifier(variableName.value, WorldVariableTracker.VariableType.Float);
 			// Set mode makes the modifier write the computed total rather than add it again on
 			// top.
 			mod._modValueFloatAmt.curModMode = KillerVariable.ModMode.Set;
-			mod._modValueFloatAmt.Value = newdValue;
+			mod._modValueFloatAmt.Value = newValue;
 
 			// The agent's transform goes along with the modifier to this call.
 			WorldVariableTracker.ModifyPlayerStat( mod, xform );

@@ -24,17 +24,17 @@ namespace NodeCanvas.Tasks.CoreGameKit
 		{
 			// The new value is computed here from the current one, so the operation applies to
 			// what the variable holds at execution time.
-			int setVar = WorldVariableTracker.GetWorldVariable (variableName.value).CurrentIntValue;
+			int currentValue = WorldVariableTracker.GetWorldVariable (variableName.value).CurrentIntValue;
 
 			var trans = agent.transform;
 
-			var be = new WorldVariableModifier (variableName.value, WorldVariableTracker.VariableType.Int);
+			var modifier = new WorldVariableModifier (variableName.value, WorldVariableTracker.VariableType.Int);
 
 			// Set mode writes the already-computed result, so the modifier does not apply the
 			// operation a second time.
-			be._modValueIntAmt.curModMode = KillerVariable.ModMode.Set;
-			be._modValueIntAmt.Value = OperationTools.Operate (setVar, value.value, operation);
-			WorldVariableTracker.ModifyPlayerStat (be, trans);
+			modifier._modValueIntAmt.curModMode = KillerVariable.ModMode.Set;
+			modifier._modValueIntAmt.Value = OperationTools.Operate (currentValue, value.value, operation);
+			WorldVariableTracker.ModifyPlayerStat (modifier, trans);
 
 			EndAction (true);
 		}
