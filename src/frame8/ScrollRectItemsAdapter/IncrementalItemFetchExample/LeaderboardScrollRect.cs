@@ -148,13 +148,13 @@ namespace frame8.ScrollRectItemsAdapter.IncrementalItemFetchExample
             SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.LoadPlayerCenteredScores(Subscription.SubscriptionSettings.Instance.LeaderboardId, _Params.timeSpan, GPCollectionType.GLOBAL, additionalItems);
         }
 
-        private void GooglePlayManager_ActionScoresListLoaded(GP_LeaderboardResult obj)
+        private void GooglePlayManager_ActionScoresListLoaded(GP_LeaderboardResult result)
         {
             // Unsubscribing first means each request handles one callback. A failed result is
             // dropped and no rows are added.
             GooglePlayManager.ActionScoresListLoaded -= GooglePlayManager_ActionScoresListLoaded;
 
-            if (obj.IsSucceeded)
+            if (result.IsSucceeded)
             {
                 loadedLeaderBoard = SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.GetLeaderBoard(Subscription.SubscriptionSettings.Instance.LeaderboardId);
 
