@@ -70,11 +70,11 @@ public class AIDirectionHandler : MonoBehaviour
         }
     }
 
-    public void SetAllLookers(bool b)
+    public void SetAllLookers(bool faceForward)
     {
         foreach(LookDirection1D looker in directionLookers)
         {
-            looker.SetLookDirection1D(b);
+            looker.SetLookDirection1D(faceForward);
         }
     }
 

@@ -9,13 +9,13 @@ public class ControlsEnableDisable : MonoBehaviour
     [SerializeField] ETCJoystick joystick;
     [SerializeField] GameObject bg;
     /// <summary>
-    /// Each flag sets one control directly. js toggles the joystick and shwBG shows the background.
+    /// Each flag sets one control directly. joystickActive toggles the joystick and showBackground shows the background.
     /// </summary>
-    public void ButtonSetter(bool skill, bool attack, bool js, bool shwBG)
+    public void ButtonSetter(bool skill, bool attack, bool joystickActive, bool showBackground)
     {
         skillButton.interactable = skill;
         attackButton.interactable = attack;
-        joystick.activated = js;
-        bg.SetActive(shwBG);
+        joystick.activated = joystickActive;
+        bg.SetActive(showBackground);
     }
 }

@@ -8,9 +8,9 @@ public class EnableDisableAndroidBack : MonoBehaviour {
     /// <summary>
     /// Shows or hides androidBack, which must be assigned before this is called.
     /// </summary>
-    public void SetBoolAndroidBack (bool obj)
+    public void SetBoolAndroidBack (bool isActive)
     {
-        androidBack.SetActive(obj);
+        androidBack.SetActive(isActive);
     }
 
 }

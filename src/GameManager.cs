@@ -101,23 +101,23 @@ public class GameManager : MonoSingleton<GameManager> {
     }
 
     // access player
-    public void EnablePlayerMovement(bool b) {
-        player.GetComponentInChildren<PlayerMove>().CanMove = b;
+    public void EnablePlayerMovement(bool canMove) {
+        player.GetComponentInChildren<PlayerMove>().CanMove = canMove;
     }
 
-    public void EnablePlayerAttack(bool b) {
-        player.GetComponent<PlayerAttack>().CanAttack = b;
-        player.GetComponent<PlayerAttack>().CanQueueAttack = b;
+    public void EnablePlayerAttack(bool canAttack) {
+        player.GetComponent<PlayerAttack>().CanAttack = canAttack;
+        player.GetComponent<PlayerAttack>().CanQueueAttack = canAttack;
     }
 
-    public void EnablePlayerSkill(bool b) {
-        player.GetComponentInChildren<CharacterSkill>().CanSkill = b;
+    public void EnablePlayerSkill(bool canSkill) {
+        player.GetComponentInChildren<CharacterSkill>().CanSkill = canSkill;
     }
 
     // access npc
-    public void EnableAlly(bool b) {
+    public void EnableAlly(bool isActive) {
         // false sends "knockdown" and true sends "revive" to the ally's behavior tree.
-        var eventString = (!b) ? "knockdown" : "revive";
+        var eventString = (!isActive) ? "knockdown" : "revive";
         ally.GetComponent<BehaviorTree>().SendEvent(eventString);
     }
 

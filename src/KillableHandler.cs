@@ -9,9 +9,9 @@ public class KillableHandler : MonoBehaviour
     /// <summary>
     /// IsInvincible is called right after the flag is set.
     /// </summary>
-    public void EnableInvincibility(bool enabled)
+    public void EnableInvincibility(bool isInvincible)
     {
-        myKillable.isInvincible = enabled;
+        myKillable.isInvincible = isInvincible;
         myKillable.IsInvincible();
     }
 }
