@@ -97,11 +97,11 @@ public class CharacterStatsDisplay : MonoBehaviour
     {
         // The rank text uses the level read before LoadStats, which changes currLevel for a while
         // and then puts it back.
-        int temp = actor.actorClass.currLevel;
+        int rank = actor.actorClass.currLevel;
         LoadStats(actor, actor.actorClass.currLevel);
         if (rankText)
         {
-            rankText.text = string.Format("Rank {0}", temp);
+            rankText.text = string.Format("Rank {0}", rank);
         }
         if (!isProjectingStats)
         {
@@ -157,7 +157,7 @@ public class CharacterStatsDisplay : MonoBehaviour
     /// </summary>
     private void LoadStats(plyGame.Actor actor, int level)
     {
-        int temp = actor.actorClass.currLevel;
+        int realLevel = actor.actorClass.currLevel;
         // The attribute values come from currLevel, so it is set for a while to read another
         // level's numbers.
         actor.actorClass.currLevel = level;
@@ -179,7 +179,7 @@ public class CharacterStatsDisplay : MonoBehaviour
         attack = RoundDecimal(attack / maxAttack, 1);
         skill = RoundDecimal(skill / maxSkill, 1);
         // Restores the real level so the projection never changes the actor.
-        actor.actorClass.currLevel = temp;
+        actor.actorClass.currLevel = realLevel;
     }
 
     #region Utility Methods

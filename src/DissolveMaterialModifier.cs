@@ -31,26 +31,26 @@ public class DissolveMaterialModifier : MonoBehaviour {
 
     IEnumerator _DissolveAtRate()
     {
-        var tempVal = myRend.GetMaterialFloatValue("_Level");
+        var level = myRend.GetMaterialFloatValue("_Level");
 
         // Steps up until the level reaches 1. The last step can pass it: 0.98 + 0.05 sets 1.03.
-        while (tempVal < 1f)
+        while (level < 1f)
         {
-            tempVal += increaseAmount;
-            myRend.SetMaterialPropertyFloatValue("_Level", tempVal);
+            level += increaseAmount;
+            myRend.SetMaterialPropertyFloatValue("_Level", level);
             yield return new WaitForSeconds(dissolutionRate);
         }
     }
 
     IEnumerator _UndissolveAtRate()
     {
-        var tempVal = myRend.GetMaterialFloatValue("_Level");
+        var level = myRend.GetMaterialFloatValue("_Level");
 
         // Mirrors the dissolve loop down to 0. The last step can go below 0.
-        while (tempVal > 0f)
+        while (level > 0f)
         {
-            tempVal -= increaseAmount;
-            myRend.SetMaterialPropertyFloatValue("_Level", tempVal);
+            level -= increaseAmount;
+            myRend.SetMaterialPropertyFloatValue("_Level", level);
             yield return new WaitForSeconds(dissolutionRate);
         }
     }

@@ -57,9 +57,9 @@ public class EnemyDropSpawner : MonoBehaviour
 
         weightList.Clear();
 
-        foreach (EnemyDrop i in enemyDrops)
+        foreach (EnemyDrop drop in enemyDrops)
         {
-            currentTotal += i.GetDropWeight();
+            currentTotal += drop.GetDropWeight();
             weightList.Add(currentTotal);
         }
 
@@ -98,9 +98,9 @@ public class EnemyDropSpawner : MonoBehaviour
 
     void PrintAllElements<T> (List<T> elementsList)
     {
-        foreach (T i in elementsList)
+        foreach (T element in elementsList)
         {
-            Debug.LogFormat("element: {0}", i);
+            Debug.LogFormat("element: {0}", element);
         }
     }
 }

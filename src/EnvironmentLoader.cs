@@ -142,11 +142,11 @@ public class EnvironmentLoader : MonoBehaviour
         }
     }
 
-    void AssignSpriteList(SpriteRenderer[] renderer, Sprite[] sourceImage)
+    void AssignSpriteList(SpriteRenderer[] renderers, Sprite[] sprites)
     {
-        for (int i = 0; i < renderer.Length; i++)
+        for (int i = 0; i < renderers.Length; i++)
         {
-            renderer[i].sprite = sourceImage[i];
+            renderers[i].sprite = sprites[i];
         }
     }
 }

@@ -29,9 +29,9 @@ public class FirebaseLogPurchase : MonoBehaviour
         eventLog.Add(gem.name, gem.amount);
         eventLog.Add(stone.name, stone.amount);
 
-        string p = string.Format("purchase[{0}]", productId);
+        string eventName = string.Format("purchase[{0}]", productId);
 
-        Analytics.LogEvent(p, eventLog);
+        Analytics.LogEvent(eventName, eventLog);
         Debug.LogFormat("[{0}: {1}] [{2}: {3}]", gem.name, gem.amount, stone.name, stone.amount);
     }
 }

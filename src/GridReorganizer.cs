@@ -24,12 +24,12 @@ public class GridReorganizer : MonoBehaviour {
 
 	public void AdjustGrid(){
 		grid.cellSize = new Vector2 (widthValue, heightValue);
-		RectTransform t = grid.GetComponent<RectTransform> ();
+		RectTransform gridRect = grid.GetComponent<RectTransform> ();
 		// The row count is rounded up: 10 children in 4 columns of height 100 gives 300.
 		float rows = Mathf.Ceil(grid.transform.childCount/((float)columnCount));
 		float sizeDelta = heightValue * rows;
 		// Spacing is added once per row gap.
 		sizeDelta += (rows - 1) * grid.spacing.y + grid.padding.top + grid.padding.bottom + offset;
-		t.sizeDelta = new Vector2 (t.sizeDelta.x, sizeDelta);
+		gridRect.sizeDelta = new Vector2 (gridRect.sizeDelta.x, sizeDelta);
 	}
 }

@@ -10,9 +10,9 @@ public static class bl_LoadingUtils
         // Searches active loadings on every call; returns the first ID match, otherwise warns and
         // returns null.
         var all = Object.FindObjectsOfType<bl_LoadingEffect>();
-        foreach(var lo in all)
+        foreach(var loading in all)
         {
-            if (lo.ID == id) return lo;
+            if (loading.ID == id) return loading;
         }
         Debug.LogWarning(string.Format("Loading with ID: {0} doesn't exist in this scene.", id));
         return null;
