@@ -43,11 +43,10 @@ public class AllyFaceTarget : Action
     }
 
     /// <summary>
-    /// Despite its name, this is true when the origin is left of the target.
+    /// True when the origin is left of the target.
     /// </summary>
-    bool IsFacingTarget(Transform origin, Transform target)
+    bool IsLeftOfTarget(Transform origin, Transform target)
     {
-        Vector3 dir = origin.position;
-        return dir.x < target.position.x;
+        return origin.position.x < target.position.x;
     }
 }

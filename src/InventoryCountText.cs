@@ -51,7 +51,7 @@ public class InventoryCountText : MonoBehaviour {
 		var data = (string)message.Data;
 		Debug.Log ("UpdateValues 0: " + data);
 		var splittedData = data.Split ('|');
-		var variableName = splittedData [0];
+		var messageVariableName = splittedData [0];
 		var totalVal = int.Parse (splittedData [1]);
 		var val = int.Parse (splittedData [2]);
 		
@@ -59,9 +59,8 @@ public class InventoryCountText : MonoBehaviour {
 			onUpdated.Invoke(totalVal, val);
 		}
 		Debug.Log ("UpdateValues: " + val);
-		// The local variableName, taken from the message, hides the field, and the field is then
-		// compared against it without regard to case.
-		UpdateText (variableName, val); 
+		// The name taken from the message is compared against the field without regard to case.
+		UpdateText (messageVariableName, val); 
 	}
 
 	[System.Serializable]

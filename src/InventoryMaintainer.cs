@@ -273,10 +273,10 @@ public class InventoryMaintainer
         foreach (string equip in equippableItems)
         {
             SIS.IAPItem item = SIS.ShopManager.GetIAPItem(equip);
-            SIS.IAPObject obj = SIS.IAPManager.GetIAPObject(equip);
+            SIS.IAPObject iapObject = SIS.IAPManager.GetIAPObject(equip);
             if (item != null)
             {
-                foreach (SIS.IAPCurrency curr in obj.virtualPrice)
+                foreach (SIS.IAPCurrency curr in iapObject.virtualPrice)
                 {
                     if (curr.name == "Coins")
                         SIS.DBManager.IncreaseFunds("Coins", curr.amount);

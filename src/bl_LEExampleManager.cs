@@ -41,7 +41,7 @@ public class bl_LEExampleManager : MonoBehaviour
             }
         }
 
-        CurrentObj = Instantiate(AllPrefabs[current]) as GameObject;
+        CurrentObj = Instantiate(AllPrefabs[current]);
         // false keeps the prefab's local layout, so a zero anchored position centres it on the
         // panel.
         CurrentObj.transform.SetParent(Panel, false);
