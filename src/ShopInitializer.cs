@@ -68,16 +68,16 @@ public class ShopInitializer : MonoBehaviour
     {
         if (shopType == ShopTypeRequired.CONSUMABLE || shopType == ShopTypeRequired.BOTH)
         {
-            List<IAPGroup> ws = IAPManager.GetInstance().IAPs;
+            List<IAPGroup> groups = IAPManager.GetInstance().IAPs;
             int cnt = 0;
 
-            for (int i = 0; i < ws.Count; i++)
+            for (int i = 0; i < groups.Count; i++)
             {
-                IAPGroup g = ws[i];
-                for (int j = 0; j < g.items.Count; j++)
+                IAPGroup group = groups[i];
+                for (int j = 0; j < group.items.Count; j++)
                 {
-                    IAPObject o = g.items[j];
-                    IAPItem iapItem = ShopManager.GetIAPItem(o.id);
+                    IAPObject iapObject = group.items[j];
+                    IAPItem iapItem = ShopManager.GetIAPItem(iapObject.id);
                 }
             }
         }
@@ -97,8 +97,8 @@ public class ShopInitializer : MonoBehaviour
         if (!allSelected.ContainsKey(equippableGroupName) || allSelected[equippableGroupName].Count == 0)
         {
             DBManager.SetToSelected(defaultSkinName, true);
-            IAPItem istnart = ShopManager.GetIAPItem(defaultSkinName);
-            istnart.IsSelected(true);
+            IAPItem defaultSkin = ShopManager.GetIAPItem(defaultSkinName);
+            defaultSkin.IsSelected(true);
 
             afterSetSkin.Invoke(defaultSkinName);
         }
@@ -109,8 +109,8 @@ public class ShopInitializer : MonoBehaviour
 
             DBManager.SetToSelected(selectedSkins[0], true);
 
-            IAPItem ishtsg = ShopManager.GetIAPItem(selectedSkins[0]);
-            ishtsg.IsSelected(true);
+            IAPItem selectedSkin = ShopManager.GetIAPItem(selectedSkins[0]);
+            selectedSkin.IsSelected(true);
 
             afterSetSkin.Invoke(selectedSkins[0]);
         }
