@@ -64,9 +64,9 @@ namespace GarleLin
 
         protected void Hide()
         {
-            foreach(var onj in hiddenWhenMaxed)
+            foreach(var hiddenObject in hiddenWhenMaxed)
             {
-                onj.SetActive(false);
+                hiddenObject.SetActive(false);
             }
         }
     }
