@@ -16,11 +16,11 @@ namespace GarleLin
 
         public void SetItemId(string itemId)
         {
-            IAPObject obj = GetItemObjectPack(itemId);
+            IAPObject pack = GetItemObjectPack(itemId);
             /* get the item object pack data */
             if (OnItemPackLoaded != null)
             {
-                OnItemPackLoaded.Invoke(obj.id);
+                OnItemPackLoaded.Invoke(pack.id);
             }
         }
 
