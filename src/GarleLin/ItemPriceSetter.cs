@@ -40,32 +40,32 @@ namespace GarleLin
         {
             // productId must be set, either through SetProductId or the overload, before this
             // call.
-            IAPObject obj = IAPManager.GetIAPObject(productId);
+            IAPObject product = IAPManager.GetIAPObject(productId);
 
             for(int i = 0; i < prices.Count; i++)
             {
-                var type = obj.type;
+                var type = product.type;
                 // Real-money types fill only the first price text with the store's price string.
                 if (type == IAPType.consumable ||
                     type == IAPType.nonConsumable ||
                     type == IAPType.subscription)
                 {
                     if (prices.Count > 0)
-                        prices[0].UpdatePriceReal(obj.realPrice);
+                        prices[0].UpdatePriceReal(product.realPrice);
                 }
                 else
                 {
-                    if (obj.virtualPrice.Count > 0)
+                    if (product.virtualPrice.Count > 0)
                     {
                         // Each virtual currency goes to the price text at the same index, and any
                         // extras on either side are ignored. The outer loop repeats this same work
                         // once for each entry in prices.
-                        for(int x = 0; x < prices.Count && x < obj.virtualPrice.Count; x++)
+                        for(int x = 0; x < prices.Count && x < product.virtualPrice.Count; x++)
                         {
                             // This Unity object check skips entries that are unassigned or
                             // destroyed.
                             if(prices[x])
-                                prices[x].UpdatePriceVirtual(obj.virtualPrice[x]);
+                                prices[x].UpdatePriceVirtual(product.virtualPrice[x]);
                         }
                         
                     }
