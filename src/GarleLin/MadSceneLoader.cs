@@ -97,10 +97,10 @@ namespace GarleLin {
 
 			// The stack must be filled before the load starts, or sceneLoaded could arrive while
 			// it is still empty.
-			Level l = TrackScene(sceneName);
+			Level level = TrackScene(sceneName);
 			// The additive group is looked up by the level name first, then by the level's
 			// arguments string.
-			TrackAdditives(sceneName, l);
+			TrackAdditives(sceneName, level);
 		
 			System.Func<AsyncOperation> action = () => MadLevel.LoadLevelByNameAsync(sceneName);
 			StartCoroutine(CoAsyncLoad(action));
@@ -178,10 +178,10 @@ namespace GarleLin {
 		}
 		
 		public void UnloadPrevious() {
-			Level l = TrackPreviousScene();
+			Level level = TrackPreviousScene();
 			// The previous level's main scene and its additive scenes are all unloaded, then the
 			// stack is emptied so OnSceneLoad ignores nothing stale.
-			TrackAdditives(MadLevelConfiguration.GetActive().FindLevelByName(GetTruePreviousLevel()).sceneName, l);
+			TrackAdditives(MadLevelConfiguration.GetActive().FindLevelByName(GetTruePreviousLevel()).sceneName, level);
 			
 			for (int i = 0; i < currentMultiSceneStack.Count; i++) {
 				SceneManager.UnloadScene(SceneManager.GetSceneByPath(currentMultiSceneStack[i]));
@@ -203,8 +203,8 @@ namespace GarleLin {
 			}
 			isLocked = true;
 
-			Level l = TrackCurrentScene();
-			TrackAdditives(MadLevelConfiguration.GetActive().FindLevelByName(MadLevel.currentLevelName).sceneName, l);
+			Level level = TrackCurrentScene();
+			TrackAdditives(MadLevelConfiguration.GetActive().FindLevelByName(MadLevel.currentLevelName).sceneName, level);
 			
 			System.Func<AsyncOperation> action = () => MadLevel.ContinueAsync();
 			StartCoroutine(CoAsyncLoad(action));
