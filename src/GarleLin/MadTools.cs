@@ -44,10 +44,10 @@ namespace GarleLin {
 				if(levels == null)
 					continue;
 				
-				Level unlockLevel = levels.FirstOrDefault();
+				Level completedLevel = levels.FirstOrDefault();
 				
-				if(unlockLevel != null)
-					return unlockLevel;
+				if(completedLevel != null)
+					return completedLevel;
 			}
 			
 			return null;
