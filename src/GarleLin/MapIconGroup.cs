@@ -25,13 +25,13 @@ namespace GarleLin {
 
         public void CreateBlocker(MadLevelLockedConfig config)
         {
-            MapNodeGroup l = GetComponent<MapNodeGroup>();
+            MapNodeGroup nodeGroup = GetComponent<MapNodeGroup>();
             // Spawned from the "MapIcons" pool, so the pool must hold blockerPrefab.
-            GameObject g = PoolManager.Pools["MapIcons"].Spawn(blockerPrefab, l.blockerNode.transform).gameObject;
-            g.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
-            LevelBlocker icon = g.GetComponent<LevelBlocker>();
-            icon.LoadData(config);
-            blocker = icon;
+            GameObject blockerObject = PoolManager.Pools["MapIcons"].Spawn(blockerPrefab, nodeGroup.blockerNode.transform).gameObject;
+            blockerObject.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+            LevelBlocker newBlocker = blockerObject.GetComponent<LevelBlocker>();
+            newBlocker.LoadData(config);
+            blocker = newBlocker;
         }
 
         public void Show() {
@@ -56,9 +56,9 @@ namespace GarleLin {
 		
         protected MadIcon SpawnIcon(MadLevelConfiguration.Level level, MapNode node, int index)
         {
-            GameObject g = PoolManager.Pools["MapIcons"].Spawn(iconPrefab, node.transform).gameObject;
-            g.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
-            MadIcon icon = g.GetComponent<MadIcon>();
+            GameObject iconObject = PoolManager.Pools["MapIcons"].Spawn(iconPrefab, node.transform).gameObject;
+            iconObject.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
+            MadIcon icon = iconObject.GetComponent<MadIcon>();
             icon.LoadData(level, index);
             return icon;
         }
