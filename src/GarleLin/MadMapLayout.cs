@@ -117,7 +117,7 @@ namespace GarleLin
             MapWorldConfig configWorld = mapConfig.worlds.Find(x => x.groupName == worldName);
             int levelOffset = GetOffsetOfGroup(worldName);
 
-            GameObject newWorld = GameObject.Instantiate(configWorld.GetPrefab(0).gameObject, this.content.transform) as GameObject;
+            GameObject newWorld = GameObject.Instantiate(configWorld.GetPrefab(0).gameObject, this.content.transform);
 
             newWorld.transform.localScale = Vector3.one;
             // Each new world becomes the first sibling, so later worlds sit before earlier ones in
@@ -205,8 +205,8 @@ namespace GarleLin
         {
             // The last unlocked level's icon must exist, or this throws before the spawned event
             // fires.
-            RectTransform iconRecTransform = GetIcon(MadTools.GetLastUnlockedLevel().name).GetComponent<RectTransform>();
-            ensureVisible.CenterOnItem(iconRecTransform);
+            RectTransform iconRectTransform = GetIcon(MadTools.GetLastUnlockedLevel().name).GetComponent<RectTransform>();
+            ensureVisible.CenterOnItem(iconRectTransform);
 
             if (this.OnSpawnedComplete != null)
             {
